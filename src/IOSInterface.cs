@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty type; nothing in it is used on iOS.
+/// </summary>
+public class IOSInterface
+{
+}

@@ -1,0 +1,8 @@
+namespace Spine {
+	/// <summary>
+	/// Tangent is 0 and so the default rotate mode.
+	/// </summary>
+	public enum RotateMode {
+		Tangent, Chain, ChainScale
+	}
+}

@@ -1,0 +1,101 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Active skill tab; it mirrors csTabControllerPassive but reads the active skill lists.
+/// </summary>
+public class csTabControllerSkill : csEventListener
+{
+    /// <summary>
+    /// The enum names match sprite file names under the skill icon folder.
+    /// </summary>
+    public enum SkillIcon
+    {
+        p1_icon1,
+        p1_icon2,
+        p1_icon3,
+        p1_icon4,
+        p1_icon_lock
+    }
+
+    public static csTabControllerSkill instance;
+
+    public List<GameObject> mSkillItemContainer = new List<GameObject>();
+
+    private void Awake()
+    {
+        if (instance == null)
+        {
+            instance = this;
+        }
+    }
+
+    private void Start()
+    {
+        
+    }
+
+    private void Update()
+    {
+    }
+
+    public override void Listener(string _tag, Dictionary<string, string> _info = null)
+    {
+        base.Listener(_tag, _info);
+        if (_tag == "REFRESH_STATE")
+        {
+            this.RefreshState();
+        }
+    }
+
+    private Sprite GetPriceTypeIcon(string _spriteName)
+    {
+        return Resources.Load("Images/CashIcons/" + _spriteName, typeof(Sprite)) as Sprite;
+    }
+
+    public void RefreshState()
+    {
+        BigInteger mCharacterGem = csCharacterController.instance.mCharacterGem;
+        BigInteger mCharacterGold = csCharacterController.instance.mCharacterGold;
+        for (int i = 0; i < this.mSkillItemContainer.Count; i++)
+        {
+            Dictionary<string, string> dictionary = csCharacterController.instance.mCharacterActive[i];
+            this.mSkillItemContainer[i].GetComponent<csTabSkillItem>().mSkillName.text = LO.String(dictionary["skillName"]);
+            this.mSkillItemContainer[i].GetComponent<csTabSkillItem>().mSkillAttack.text = "x" + dictionary["skillAtt"] + "%";
+            Dictionary<string, string> dictionary2 = csCharacterController.instance.mCharacterActiveNext[i];
+            string text = dictionary2["sumPriceType"];
+            BigInteger bigInteger = new BigInteger(dictionary2["sumPriceGold"], 10);
+            BigInteger bigInteger2 = new BigInteger(dictionary2["sumPriceGem"], 10);
+            if (text == "GoldGem")
+            {
+                this.mSkillItemContainer[i].GetComponent<csTabSkillItem>().mPriceDoubleTypeGem.text = csStringNumberConverter.ConvertStringToAlphabet(bigInteger2, 2);
+                this.mSkillItemContainer[i].GetComponent<csTabSkillItem>().mPriceDoubleTypeGold.text = csStringNumberConverter.ConvertStringToAlphabet(bigInteger, 2);
+                this.mSkillItemContainer[i].GetComponent<csTabSkillItem>().mPriceButton2.interactable = (mCharacterGold >= bigInteger && mCharacterGem >= bigInteger2);
+                this.mSkillItemContainer[i].GetComponent<csTabSkillItem>().mPriceDoubleTypeInfo.text = LO.String("LO_KEY_50") + " " + dictionary2["skillAtt"] + "%";
+                this.mSkillItemContainer[i].GetComponent<csTabSkillItem>().mPriceButton.gameObject.SetActive(false);
+                this.mSkillItemContainer[i].GetComponent<csTabSkillItem>().mPriceButton2.gameObject.SetActive(true);
+            }
+            else
+            {
+                this.mSkillItemContainer[i].GetComponent<csTabSkillItem>().mPriceTypeImage.sprite = ((text == "Gold") ? this.GetPriceTypeIcon("p0_gold") : this.GetPriceTypeIcon("p0_gem"));
+                this.mSkillItemContainer[i].GetComponent<csTabSkillItem>().mPriceInfo.text = LO.String("LO_KEY_50") + " " + dictionary2["skillAtt"] + "%";
+                this.mSkillItemContainer[i].GetComponent<csTabSkillItem>().mPricePoint.text = csStringNumberConverter.ConvertStringToAlphabet((text == "Gold") ? bigInteger : bigInteger2, 2);
+                // Requires both the gold and the gem balance to cover their prices; the unused
+                // currency's price needs to be 0 for a single-currency row to pass.
+                this.mSkillItemContainer[i].GetComponent<csTabSkillItem>().mPriceButton.interactable = (mCharacterGold >= bigInteger && mCharacterGem >= bigInteger2);
+                this.mSkillItemContainer[i].GetComponent<csTabSkillItem>().mPriceButton.gameObject.SetActive(true);
+                this.mSkillItemContainer[i].GetComponent<csTabSkillItem>().mPriceButton2.gameObject.SetActive(false);
+            }
+            // At level 100 only mPriceButton is disabled, which leaves the GoldGem button
+            // untouched.
+            int num = 100;
+            if (csCharacterController.instance.mCharacterActiveSkillLevel[i] == num)
+            {
+                this.mSkillItemContainer[i].GetComponent<csTabSkillItem>().mPriceButton.interactable = false;
+            }
+            this.mSkillItemContainer[i].GetComponent<csTabSkillItem>().mSkillLevel.text = "Lv." + csCharacterController.instance.mCharacterActiveSkillLevel[i].ToString();
+        }
+    }
+}

@@ -1,0 +1,127 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Stat upgrade tab. Row 0 shows raw values and every other row shows percentages.
+/// </summary>
+public class csTabControllerStat : csEventListener
+{
+    public static csTabControllerStat instance;
+
+    public List<GameObject> mStatsitemContainer = new List<GameObject>();
+
+    private void Awake()
+    {
+        if (instance == null)
+        {
+            instance = this;
+        }
+    }
+
+    private void Start()
+    {
+    }
+
+    private void Update()
+    {
+    }
+
+    public override void Listener(string _tag, Dictionary<string, string> _info = null)
+    {
+        base.Listener(_tag, _info);
+        if (_tag == "REFRESH_STATE")
+        {
+            this.RefreshState();
+        }
+    }
+
+    private Sprite GetPriceTypeIcon(string _spriteName)
+    {
+        return Resources.Load("Images/CashIcons/" + _spriteName, typeof(Sprite)) as Sprite;
+    }
+
+    public void RefreshState()
+    {
+        BigInteger mCharacterGem = csCharacterController.instance.mCharacterGem;
+        BigInteger mCharacterGold = csCharacterController.instance.mCharacterGold;
+        for (int i = 0; i < this.mStatsitemContainer.Count; i++)
+        {
+            Dictionary<string, string> dictionary = csCharacterController.instance.mCharacterStats[i];
+            Dictionary<string, string> dictionary2 = csCharacterController.instance.mCharacterStatsNext[i];
+            string text = dictionary2["sumPriceType"];
+            BigInteger bigInteger = new BigInteger(dictionary2["sumPriceGold"], 10);
+            BigInteger bigInteger2 = new BigInteger(dictionary2["sumPriceGem"], 10);
+            if (text == "GoldGem")
+            {
+                this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mPriceDoubleTypeGem.text = csStringNumberConverter.ConvertStringToAlphabet(bigInteger2, 2);
+                this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mPriceDoubleTypeGold.text = csStringNumberConverter.ConvertStringToAlphabet(bigInteger, 2);
+                // Both balances must cover their prices for the two-price button to be enabled.
+                if (mCharacterGold >= bigInteger && mCharacterGem >= bigInteger2)
+                {
+                    this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mPriceButton2.interactable = true;
+                }
+                else
+                {
+                    this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mPriceButton2.interactable = false;
+                }
+                if (i == 0)
+                {
+                    this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mStatPoint.text = dictionary["statPoint"];
+                    this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mPriceDoubleTypeInfo.text = dictionary2["statPoint"];
+                }
+                else
+                {
+                    this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mStatPoint.text = dictionary["statPoint"] + "%";
+                    this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mPriceDoubleTypeInfo.text = dictionary2["statPoint"] + "%";
+                }
+                this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mPriceButton.gameObject.SetActive(false);
+                this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mPriceButton2.gameObject.SetActive(true);
+            }
+            else
+            {
+                // The displayed price and its icon come from statPricePoint and statPriceType,
+                // while affordability below is judged on sumPriceType and the sum prices.
+                this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mPricePoint.text = csStringNumberConverter.ConvertStringToAlphabet(new BigInteger(dictionary2["statPricePoint"], 10), 2);
+                this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mPriceTypeImage.sprite = ((dictionary2["statPriceType"] != "Gold") ? this.GetPriceTypeIcon("p0_gem") : this.GetPriceTypeIcon("p0_gold"));
+                // Only the balance named by sumPriceType is compared, so a single-currency row
+                // ignores the other price here.
+                BigInteger left = (!(dictionary2["sumPriceType"] == "Gold")) ? bigInteger2 : bigInteger;
+                BigInteger right = (!(dictionary2["sumPriceType"] == "Gold")) ? mCharacterGem : mCharacterGold;
+                if (right >= left)
+                {
+                    // Color takes components from 0 to 1, so these values clamp to white; both
+                    // branches set the same color.
+                    this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mPriceButtonImage.color = new Color(133f, 133f, 133f, 255f);
+                    this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mPriceButton.interactable = true;
+                }
+                else
+                {
+                    this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mPriceButtonImage.color = new Color(133f, 133f, 133f, 255f);
+                    this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mPriceButton.interactable = false;
+                }
+                if (i == 0)
+                {
+                    this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mStatPoint.text = dictionary["statPoint"];
+                    this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mPriceInfo.text = dictionary2["statPoint"];
+                }
+                else
+                {
+                    this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mStatPoint.text = dictionary["statPoint"] + "%";
+                    this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mPriceInfo.text = dictionary2["statPoint"] + "%";
+                }
+                this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mPriceButton.gameObject.SetActive(true);
+                this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mPriceButton2.gameObject.SetActive(false);
+            }
+            // Stats cap at level 500, and as in the other tabs only mPriceButton is disabled at
+            // the cap.
+            int num = 500;
+            if (csCharacterController.instance.mCharacterStatsLevel[i] == num)
+            {
+                this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mPriceButton.interactable = false;
+            }
+            this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mStatLevel.text = "Lv." + csCharacterController.instance.mCharacterStatsLevel[i].ToString();
+        }
+    }
+
+}
