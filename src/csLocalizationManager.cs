@@ -3,10 +3,10 @@ using UnityEngine;
 public class csLocalizationManager : MonoBehaviour {
 	public static csLocalizationManager _instance;
 	/// <summary>
-	/// Loads and instantiates the Korean text resource once, when the singleton is first built.
+	/// Loads the Korean text resource into Localization once, when the singleton is first built.
 	/// </summary>
 	private csLocalizationManager() {
-		Object.Instantiate(Resources.Load("Texts/KO"));
+		Localization.Load((TextAsset)Object.Instantiate(Resources.Load("Texts/KO")));
 	}
 	
 	public static csLocalizationManager GetInstance() {

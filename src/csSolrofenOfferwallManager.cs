@@ -103,8 +103,8 @@ public class csSolrofenOfferwallManager : MonoBehaviour {
 				myDayCountString = "0";
 			}
 			var dayCountInt = int.Parse( myDayCountString);
-			// The count is written back unchanged; this path only makes sure today's key exists.
-			csPlayerSecure.GetInstance().SetString( "MissionCount_" + localizedDay, "" + dayCountInt);
+			// The reward counts for today's mission, as SetMissionCount does in the other branch.
+			csPlayerSecure.GetInstance().SetString( "MissionCount_" + localizedDay, "" + (dayCountInt + 1));
 		}
 
 		string offerwallDay = csPlayerSecure.GetInstance().GetString( "CURRENT_DAY_STRING");
@@ -124,9 +124,8 @@ public class csSolrofenOfferwallManager : MonoBehaviour {
 			csPlayerSecure.GetInstance().SetString( "Offerwall_reported_NAS", "Y");
 		}
 		
-		// With no current popup object the method just returns; this also assumes the play
-		// controller exists.
-		GameObject coinObject = csPlayGameController.GetPlayGameController().mPopupController.mCurrentShowedObject;
+		// With no play controller or no current popup object the method just returns.
+		GameObject coinObject = (mPlayGameController == null) ? null : csPlayGameController.GetPlayGameController().mPopupController.mCurrentShowedObject;
 		if( coinObject == null) {
 			return;
 		}
