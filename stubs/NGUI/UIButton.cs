@@ -1,0 +1,6 @@
+// Stands in for NGUI's UIButton; the scenes bind its clicks to methods by name.
+using UnityEngine;
+
+public class UIButton : MonoBehaviour
+{
+}
