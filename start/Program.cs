@@ -21,7 +21,7 @@ public static class Program
 
 	static void Main(string[] args)
 	{
-		Type.GetType("GameServer.GameServerHost, GameServer")?.GetMethod("Start")?.Invoke(null, null); // the game-server stand-in, once it is there
+		GameServer.GameServerHost.Start();
 		RegisterScenes();
 		SceneManager.LoadScene(args.Length > 0 ? args[0] : "ScenePermission");
 		EngineLoop.Run(0.1f);
