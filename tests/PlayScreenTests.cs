@@ -1,0 +1,145 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+public class PlayScreenTests : TestBase
+{
+	static void LoadPlayScreen()
+	{
+		Program.RegisterScenes();
+		SceneManager.LoadScene("ScenePlayGame");
+		EngineLoop.Run(0.1f);
+	}
+
+	static void Click(string name)
+	{
+		GameObject.Find(name).GetComponent<Button>().onClick.Invoke();
+		EngineLoop.Frame();
+	}
+
+	static string Gold() { return csCharacterController.instance.mCharacterGold.ToString(); }
+	static string Gem() { return csCharacterController.instance.mCharacterGem.ToString(); }
+
+	[Fact]
+	public void IdleAttackEachSecondBreaksTheCarIntoGoldAndTheNextRound()
+	{
+		LoadPlayScreen();
+		EngineLoop.Run(1.0f);
+		Assert.Equal("1", csCharacterController.instance.mCharBasicAttactCount.ToString());
+		Assert.Equal(1, csCarController.instance.mCarRound);
+		// Round 1's car (10 hit points) breaks on the second hit of 5 and pays 5 gold.
+		EngineLoop.Run(1.0f);
+		Assert.Equal("2", csCharacterController.instance.mCharBasicAttactCount.ToString());
+		Assert.Equal("1", csCharacterController.instance.mCharCarFinishCount.ToString());
+		Assert.Equal("5", Gold());
+		Assert.Equal(2, csCarController.instance.mCarRound);
+		Assert.Equal("2", csPlayerSecure.GetInstance().GetString("CarRound"));
+		Assert.Contains(GameObject.All, g => g.activeInHierarchy && g.GetComponent<csRewardLabel>() != null);
+	}
+
+	[Fact]
+	public void BuyQuantityToggleIsKeptAndRepricesTheTabs()
+	{
+		LoadPlayScreen();
+		Click("TabButtonStat");
+		csTabStatsItem attack = csTabControllerStat.instance.mStatsitemContainer[0].GetComponent<csTabStatsItem>();
+		Assert.Equal("구매 x 1", csTabFirstBar.instance.mNextLevelText.text);
+		// Level 2 of the attack costs 2 x 10 gold; levels 2 to 11 cost 10 x (2 + ... + 11).
+		Assert.Equal(csStringNumberConverter.ConvertStringToAlphabet(20, 2), attack.mPricePoint.text);
+		Click("NextLevelButton");
+		Assert.Equal("구매 x 10", csTabFirstBar.instance.mNextLevelText.text);
+		Assert.Equal(csStringNumberConverter.ConvertStringToAlphabet(650, 2), attack.mPricePoint.text);
+		Assert.Equal("25", attack.mPriceInfo.text);
+
+		SceneManager.LoadScene("ScenePlayGame");
+		EngineLoop.Run(0.1f);
+		Click("TabButtonSkill");
+		Assert.Equal("구매 x 10", csTabFirstBar.instance.mNextLevelText.text);
+		csTabSkillItem skill = csTabControllerSkill.instance.mSkillItemContainer[0].GetComponent<csTabSkillItem>();
+		Assert.Equal(csStringNumberConverter.ConvertStringToAlphabet(5500, 2), skill.mPricePoint.text);
+	}
+
+	[Fact]
+	public void TabsEnableBuyingOnlyWhenTheBalancesCoverItAndStopAtTheLevelCap()
+	{
+		LoadPlayScreen();
+		Click("TabButtonStat");
+		csTabStatsItem attack = csTabControllerStat.instance.mStatsitemContainer[0].GetComponent<csTabStatsItem>();
+		csTabStatsItem critical = csTabControllerStat.instance.mStatsitemContainer[3].GetComponent<csTabStatsItem>();
+		Assert.False(attack.mPriceButton.interactable);
+		Click("GoldAddButton");
+		Assert.True(attack.mPriceButton.interactable);
+		// The critical damage costs gold and gems: gold alone does not cover it.
+		Assert.False(critical.mPriceButton2.interactable);
+		Click("GemAddButton");
+		Assert.True(critical.mPriceButton2.interactable);
+
+		Click("TabButtonSkill");
+		csTabSkillItem skill = csTabControllerSkill.instance.mSkillItemContainer[2].GetComponent<csTabSkillItem>();
+		Assert.True(skill.mPriceButton.interactable);
+		Assert.Equal("Lv.0", skill.mSkillLevel.text);
+
+		csPlayerSecure.GetInstance().SetString("CharacterStatLevel_1", "500");
+		csPlayerSecure.GetInstance().SetString("CharacterActiveLevel_3", "100");
+		csPlayerSecure.GetInstance().SetString("CharacterPassiveLevel_1", "100");
+		csCharacterController.instance.InitCharacterStat(0, 1);
+		Assert.False(skill.mPriceButton.interactable);
+		Assert.Equal("Lv.100", skill.mSkillLevel.text);
+		Click("TabButtonPassive");
+		Assert.False(csTabControllerPassive.instance.mPassiveItemContainer[0].GetComponent<csTabPassiveItem>().mPriceButton.interactable);
+		Assert.True(csTabControllerPassive.instance.mPassiveItemContainer[1].GetComponent<csTabPassiveItem>().mPriceButton.interactable);
+		Click("TabButtonStat");
+		Assert.False(attack.mPriceButton.interactable);
+		Assert.Equal("Lv.500", attack.mStatLevel.text);
+	}
+
+	[Fact]
+	public void GoldBirdTouchPaysGoldOrGemWithALabel()
+	{
+		LoadPlayScreen();
+		Click("GoldBird");
+		Assert.True(csCharacterController.instance.mCharacterGold + csCharacterController.instance.mCharacterGem >= 5);
+		Assert.Equal(2.0f, csGoldBirdController.instance.mBirdAnimator.speed);
+		Assert.Contains(GameObject.All, g => g.activeInHierarchy && g.GetComponent<csRewardLabel>() != null);
+		EngineLoop.Run(5.0f);
+		Assert.Null(GameObject.Find("GoldBird"));
+	}
+
+	[Fact]
+	public void FirstTimeEventPays30GemsOnce()
+	{
+		LoadPlayScreen();
+		Click("Event01ConfirmButton");
+		Assert.Equal("30", Gem());
+		Assert.Null(GameObject.Find("Event01Popup"));
+
+		SceneManager.LoadScene("ScenePlayGame");
+		EngineLoop.Run(0.1f);
+		Assert.Null(GameObject.Find("Event01Popup"));
+		Assert.Equal("30", Gem());
+	}
+
+	[Fact]
+	public void DailyMissionCountsOfferwallRewardsTo3And3PaysOnceADay()
+	{
+		LoadPlayScreen();
+		Assert.True(GameObject.Find("TopUIMissionExclamationMark") != null);
+		Click("MissionPanelShowAdButton");
+		Click("MissionPanelShowAdButton");
+		Assert.EndsWith("2/3", csMissionController.instance.mRemainingCount.text);
+		Assert.Null(GameObject.Find("MissionPanelRewordGemButton"));
+		Click("MissionPanelShowAdButton");
+		Assert.Equal("300", Gem());
+		Click("MissionPanelRewordGemButton");
+		Assert.Equal("800", Gem());
+		Assert.False(csMissionController.instance.mRewordGemButton.interactable);
+
+		SceneManager.LoadScene("ScenePlayGame");
+		EngineLoop.Run(0.1f);
+		Assert.False(csMissionController.instance.mRewordGemButton.interactable);
+		Assert.Null(GameObject.Find("TopUIMissionExclamationMark"));
+		Assert.Equal("800", Gem());
+	}
+}
