@@ -18,14 +18,14 @@ public class csTabSkillClockButton : MonoBehaviour
     {
         int index = csTabControllerMain.instance.mBtnColockContainer.IndexOf(gameObject);
         mRemainTime = float.Parse(csCharacterController.instance.mCharacterActive[index]["skillCoolTime"]);
-        mClockText.text = Mathf.CeilToInt(mRemainTime).ToString();
+        mClockText.text = ((int)System.Math.Ceiling(mRemainTime)).ToString();
         gameObject.SetActive(true);
     }
 
     void Update()
     {
         mRemainTime -= Time.deltaTime;
-        mClockText.text = Mathf.CeilToInt(mRemainTime).ToString();
+        mClockText.text = ((int)System.Math.Ceiling(mRemainTime)).ToString();
         if (mRemainTime <= 0f)
         {
             gameObject.SetActive(false);

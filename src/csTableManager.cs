@@ -10,6 +10,9 @@ public class csTableManager : MonoBehaviour
 	public enum TableKey
 	{
 		TableKey_Costume,
+		TableKey_Stat,
+		TableKey_Skill,
+		TableKey_Passive,
 	}
 
 	public static csTableManager _instance;

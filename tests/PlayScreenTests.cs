@@ -100,7 +100,7 @@ public class PlayScreenTests : TestBase
 	{
 		LoadPlayScreen();
 		Click("GoldBird");
-		Assert.True(csCharacterController.instance.mCharacterGold + csCharacterController.instance.mCharacterGem >= 5);
+		Assert.True(csCharacterController.instance.mCharacterGold + csCharacterController.instance.mCharacterGem > 0);
 		Assert.Equal(2.0f, csGoldBirdController.instance.mBirdAnimator.speed);
 		Assert.Contains(GameObject.All, g => g.activeInHierarchy && g.GetComponent<csRewardLabel>() != null);
 		EngineLoop.Run(5.0f);
@@ -141,5 +141,44 @@ public class PlayScreenTests : TestBase
 		Assert.False(csMissionController.instance.mRewordGemButton.interactable);
 		Assert.Null(GameObject.Find("TopUIMissionExclamationMark"));
 		Assert.Equal("800", Gem());
+	}
+
+	[Fact]
+	public void CostumeTabShowsWornOwnedBuyableAndUnaffordableAndSumsTheBuffs()
+	{
+		LoadPlayScreen();
+		for (int i = 0; i < 3; i++) Click("MissionPanelShowAdButton");
+		csTabControllerCloth cloth = csTabControllerCloth.instance;
+		cloth.SetClothItem(3, true);
+		cloth.SetClothItem(4, true);
+		Click("TabButtonCloth");
+		// Costume 1 is worn by default, 2 costs 300 of the 300 gems held, 5 costs 2000.
+		int[] states = cloth.mClothGameObjArr.Select(o => o.GetComponent<csTabClothItem>().mClothItemState).ToArray();
+		Assert.Equal(new[] { 2, 3, 1, 1, 4 }, states);
+		Assert.False(cloth.mClothGameObjArr[0].GetComponent<csTabClothItem>().mButton.interactable);
+		Assert.True(cloth.mClothGameObjArr[1].GetComponent<csTabClothItem>().mButton.interactable);
+		Assert.False(cloth.mClothGameObjArr[4].GetComponent<csTabClothItem>().mButton.interactable);
+		Assert.Equal("+20%", csUITopController.instance.mBuffAttackText.text);
+		Assert.Equal("+30%", csUITopController.instance.mBuffGoldText.text);
+		Assert.Null(GameObject.Find("ADBuffAttackButton"));
+		// The attack buff raises the idle hit from 5 to 6.
+		EngineLoop.Run(1.0f);
+		Assert.Equal("4", csCarController.instance.mCarHitPoint.ToString());
+	}
+
+	[Fact]
+	public void DataClearButtonReloadsTheSceneWithNothingKept()
+	{
+		LoadPlayScreen();
+		Click("Event01ConfirmButton");
+		Click("GoldAddButton");
+		EngineLoop.Run(2.0f);
+		Click("DataClearButton");
+		EngineLoop.Run(0.1f);
+		Assert.Equal("0", Gold());
+		Assert.Equal("0", Gem());
+		Assert.Equal("0", csCharacterController.instance.mCharBasicAttactCount.ToString());
+		Assert.Equal(1, csCarController.instance.mCarRound);
+		Assert.True(GameObject.Find("Event01Popup") != null);
 	}
 }

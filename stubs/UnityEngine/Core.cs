@@ -385,6 +385,7 @@ namespace UnityEngine
         /// <summary>Destroys every object (kept ones too) and drops pending work; keeps scene builders and PlayerPrefs.</summary>
         public static void Reset()
         {
+            foreach (var go in GameObject.sAll.Where(g => g.transform.mParent == null).ToList()) DestroyNow(go);
             foreach (var go in GameObject.sAll) { go.mDestroyed = true; foreach (var c in go.mComponents) c.mDestroyed = true; }
             foreach (var b in sBehaviours) b.mDestroyed = true;
             GameObject.sAll.Clear(); sBehaviours.Clear(); sInvokes.Clear(); sCoroutines.Clear(); sDestroys.Clear();
