@@ -26,15 +26,17 @@ public static class Program
 		SceneManager.LoadScene(args.Length > 0 ? args[0] : "ScenePermission");
 		EngineLoop.Run(0.1f);
 		string line;
-		while ((line = Console.ReadLine()) != null)
-		{
-			string[] w = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
-			if (w.Length == 0) continue;
-			if (w[0] == "quit") break;
-			try { Command(w[0], w.Length > 1 ? w[1] : ""); }
-			catch (Exception e) { Console.WriteLine("error: " + (e.InnerException ?? e).Message); }
-			EngineLoop.Run(0.1f);
-		}
+		while ((line = Console.ReadLine()) != null && line.Trim() != "quit") Run(line);
+	}
+
+	// Runs one typed command, then some frames; an error in the game's handler is logged, as Unity's event system does.
+	public static void Run(string line)
+	{
+		string[] w = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
+		if (w.Length == 0) return;
+		try { Command(w[0], w.Length > 1 ? w[1] : ""); }
+		catch (Exception e) { e = e.InnerException ?? e; Console.WriteLine("error: " + e.GetType().Name + ": " + e.Message); }
+		EngineLoop.Run(0.1f);
 	}
 
 	static GameObject Find(string name)
@@ -71,23 +73,24 @@ public static class Program
 
 	static void Show()
 	{
-		foreach (GameObject go in GameObject.All.ToList())
-		{
-			if (go == null || !go.activeInHierarchy) continue;
-			int depth = 0;
-			for (Transform p = go.transform.parent; p != null; p = p.parent) depth++;
-			string s = new string(' ', depth * 2) + go.name;
-			string text = go.GetComponent<UILabel>()?.text ?? go.GetComponent<Text>()?.text ?? go.GetComponent<UIInput>()?.value ?? go.GetComponent<InputField>()?.text;
-			if (text != null) s += " text=\"" + text.Replace("\n", "\\n") + "\"";
-			string sprite = go.GetComponent<Image>()?.sprite?.name ?? go.GetComponent<UITexture>()?.mainTexture?.name ?? go.GetComponent<RawImage>()?.texture?.name;
-			if (sprite != null) s += " sprite=" + sprite;
-			Button button = go.GetComponent<Button>();
-			if (button != null) s += " interactable=" + button.interactable;
-			BoxCollider collider = go.GetComponent<BoxCollider>();
-			if (collider != null && !collider.enabled) s += " collider=off";
-			string anim = go.GetComponent<Animator>()?.mLastState;
-			if (anim != null) s += " anim=" + anim;
-			Console.WriteLine(s);
-		}
+		foreach (GameObject go in GameObject.All.Where(g => g.transform.parent == null).ToList()) Show(go, 0);
+	}
+
+	static void Show(GameObject go, int depth)
+	{
+		if (!go.activeSelf) return;
+		string s = new string(' ', depth * 2) + go.name;
+		string text = go.GetComponent<UILabel>()?.text ?? go.GetComponent<Text>()?.text ?? go.GetComponent<UIInput>()?.value ?? go.GetComponent<InputField>()?.text;
+		if (text != null) s += " text=\"" + text.Replace("\n", "\\n") + "\"";
+		string sprite = go.GetComponent<Image>()?.sprite?.name ?? go.GetComponent<UITexture>()?.mainTexture?.name ?? go.GetComponent<RawImage>()?.texture?.name;
+		if (sprite != null) s += " sprite=" + sprite;
+		Button button = go.GetComponent<Button>();
+		if (button != null) s += " interactable=" + button.interactable;
+		BoxCollider collider = go.GetComponent<BoxCollider>();
+		if (collider != null && !collider.enabled) s += " collider=off";
+		string anim = go.GetComponent<Animator>()?.mLastState;
+		if (anim != null) s += " anim=" + anim;
+		Console.WriteLine(s);
+		for (int i = 0; i < go.transform.childCount; i++) Show(go.transform.GetChild(i).gameObject, depth + 1);
 	}
 }

@@ -110,8 +110,22 @@ public static class ScenePlayGame
 		popup.mToastPopup = Obj("ToastPopup", popup.gameObject, false);
 		popup.mToastText = Label("ToastText", popup.mToastPopup, "");
 
-		// The rank popup (popup.mRankPopup with csRankController and its csRankItem prefab) and the
-		// purchase verifier are added here by the start's issue 6.
+		// The rank popup: both boards' scroll views, the nickname and the row prefab (an inactive template).
+		GameObject rankPopup = popup.mRankPopup = Obj("RankPopup", popup.gameObject, false);
+		csRankController rank = rankPopup.AddComponent<csRankController>();
+		rank.mNickNameText = Label("RankNickNameText", rankPopup, "");
+		rank.mScrollView1 = Obj("RankScrollView1", rankPopup);
+		rank.mScrollContents1 = Obj("RankScrollContents1", rank.mScrollView1);
+		rank.mScrollView2 = Obj("RankScrollView2", rankPopup);
+		rank.mScrollContents2 = Obj("RankScrollContents2", rank.mScrollView2);
+		rank.mPrfreItem = Item<csRankItem>("RankItem", rankPopup, false).gameObject;
+		Btn("RankTab1Button", rankPopup, () => { rank.mScrollView1.SetActive(true); rank.mScrollView2.SetActive(false); });
+		Btn("RankTab2Button", rankPopup, () => { rank.mScrollView1.SetActive(false); rank.mScrollView2.SetActive(true); });
+		Btn("RankCloseButton", rankPopup, popup.CloseRankPopup);
+
+		// The purchase verifier, reaching its server over http.
+		csBecomeInappVerifyDelegater verifier = Obj("InappVerifyDelegater").AddComponent<csBecomeInappVerifyDelegater>();
+		verifier.mUrlPath = Http(verifier.mUrlPath);
 
 		// The option buttons.
 		GameObject options = Obj("Options");
@@ -119,9 +133,16 @@ public static class ScenePlayGame
 		Btn("GoldAddButton", options, play.BtnClickGoldAdd);
 		Btn("GemAddButton", options, play.BtnClickGemAdd);
 		Btn("DataClearButton", options, play.BtnClickDataClearReload);
+		Btn("RankButton", options, () => { rankPopup.SetActive(true); rank.RefreshRank(); });
 	}
 
-	static GameObject Obj(string name, GameObject parent = null, bool active = true)
+	// The coupon and verification URLs name https; the game-server stand-in answers the same addresses over http.
+	internal static string Http(string url)
+	{
+		return url.Replace("https://", "http://");
+	}
+
+	internal static GameObject Obj(string name, GameObject parent = null, bool active = true)
 	{
 		GameObject go = new GameObject(name);
 		go.SetActive(active);
@@ -132,14 +153,14 @@ public static class ScenePlayGame
 		return go;
 	}
 
-	static Text Label(string name, GameObject parent, string text)
+	internal static Text Label(string name, GameObject parent, string text)
 	{
 		Text label = Obj(name, parent).AddComponent<Text>();
 		label.text = text;
 		return label;
 	}
 
-	static Button Btn(string name, GameObject parent, UnityAction click)
+	internal static Button Btn(string name, GameObject parent, UnityAction click)
 	{
 		GameObject go = Obj(name, parent);
 		go.AddComponent<Image>();
@@ -155,7 +176,7 @@ public static class ScenePlayGame
 	// An object with component T whose Text, Button and Image fields each get a child named after
 	// the object and the field (StatItem1 + mPriceButton = StatItem1PriceButton); an Image field
 	// named after a Button field plus "Image" is that button's image.
-	static T Item<T>(string name, GameObject parent, bool active = true) where T : Component
+	internal static T Item<T>(string name, GameObject parent, bool active = true) where T : Component
 	{
 		GameObject go = Obj(name, parent, active);
 		T item = go.AddComponent<T>();

@@ -9,5 +9,7 @@ public abstract class TestBase
     {
         EngineLoop.Reset();
         PlayerPrefs.DeleteAll();
+        Program.RegisterScenes();
+        GameServer.GameServerHost.Start();
     }
 }
