@@ -34,6 +34,27 @@ public class ServicesTests : TestBase
 	}
 
 	[Fact]
+	public void OfferwallCountsReportsOnceADayAndRewardsOutsideThePlayScene()
+	{
+		var offerwall = csSolrofenOfferwallManager.GetInstance();
+		var missionKey = "MissionCount_" + DateTime.Now.ToShortDateString();
+		csPlayerSecure.GetInstance().SetString("CharacterGem", "10");
+		offerwall.RewardReceivedDispatcher(csSolrofenOfferwallManager.RewardOfferwallType.RewardOfferwallType_TNK, "5");
+		offerwall.RewardReceivedDispatcher(csSolrofenOfferwallManager.RewardOfferwallType.RewardOfferwallType_Nas, "7");
+		offerwall.RewardReceivedDispatcher(csSolrofenOfferwallManager.RewardOfferwallType.RewardOfferwallType_Tapjoy, "0");
+		Assert.Equal("22", csPlayerSecure.GetInstance().GetString("CharacterGem"));
+		Assert.Equal("2", csPlayerSecure.GetInstance().GetString(missionKey));
+		Assert.Equal(2, offerwall.GetOfferWallCountReport());
+
+		csTimeSyncManager.GetInstance().CheckServerTime(false);
+		Assert.True(offerwall.IsEnableGetRewardOfferwall());
+		offerwall.DoneOfferWallToday();
+		Assert.False(offerwall.IsEnableGetRewardOfferwall());
+		csPlayerSecure.GetInstance().SetString("CURRENT_DAY_STRING", "19990101");
+		Assert.True(offerwall.IsEnableGetRewardOfferwall());
+	}
+
+	[Fact]
 	public void LocalizationGivesKoreanTextAndLanguageIndex()
 	{
 		Assert.Equal("시간", LO.String("LO_KEY_41"));
