@@ -35,7 +35,8 @@ namespace com.become.library
 		public string getCPMData() { return Data("[\"CPM01\",\"CPM02\"]"); }
 		public string getLiveCPMData() { return Data("[\"LIVE01\",\"LIVE02\"]"); }
 		public string getAlertData() { return Data("[\"ALERT01\"]"); }
-		public string getAppsData() { return Data("[\"APP01\",\"APP02\",\"APP03\"]"); }
+		// More apps than one page (12) of the icon and exit lists.
+		public string getAppsData() { return Data("[\"APP01\",\"APP02\",\"APP03\",\"APP04\",\"APP05\",\"APP06\",\"APP07\",\"APP08\",\"APP09\",\"APP10\",\"APP11\",\"APP12\",\"APP13\",\"APP14\",\"APP15\"]"); }
 		public string getOfferwall() { return Data("[\"OFFER01\"]"); }
 		public string getOfferwallVersion() { return Data("1"); }
 		public string getAppVersion() { return Data("1.0"); }
