@@ -14,7 +14,6 @@ namespace UnityEngine
         internal bool mDestroyed;
         public virtual string name { get { return mName; } set { mName = value; } }
         public override string ToString() { return name + " (" + GetType().Name + ")"; }
-        public int GetInstanceID() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
 
         static bool Dead(Object o) { return (object)o == null || o.mDestroyed; }
         public static bool operator ==(Object a, Object b)
@@ -33,7 +32,6 @@ namespace UnityEngine
             if (Dead(obj)) return;
             EngineLoop.sDestroys.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
         }
-        public static void DestroyImmediate(Object obj) { EngineLoop.DestroyNow(obj); }
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target is Component c ? c.gameObject : target as GameObject;
@@ -48,10 +46,8 @@ namespace UnityEngine
 
         public static Object Instantiate(Object original) { return Instantiate(original, null); }
         public static Object Instantiate(Object original, Transform parent) { return Clone(original, parent); }
-        public static Object Instantiate(Object original, Transform parent, bool worldPositionStays) { return Clone(original, parent); }
         public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null); }
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Clone(original, parent); }
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Clone(original, parent); }
 
         static Object Clone(Object original, Transform parent)
         {
@@ -81,7 +77,7 @@ namespace UnityEngine
                 if (copy is Transform t)
                 {
                     var s = (RectTransform)c;
-                    t.localPosition = s.localPosition; t.localScale = s.localScale; t.localRotation = s.localRotation; ((RectTransform)t).sizeDelta = s.sizeDelta;
+                    t.localPosition = s.localPosition; t.localScale = s.localScale; ((RectTransform)t).sizeDelta = s.sizeDelta;
                 }
                 else { copy.gameObject = go; go.mComponents.Add(copy); }
                 map[c] = copy;
@@ -161,7 +157,6 @@ namespace UnityEngine
         }
         public T GetComponent<T>() { return mComponents.OfType<T>().FirstOrDefault(); }
         public Component GetComponent(Type type) { return mComponents.FirstOrDefault(type.IsInstanceOfType); }
-        public T[] GetComponents<T>() { return mComponents.OfType<T>().ToArray(); }
         public T GetComponentInChildren<T>(bool includeInactive = false) { return GetComponentsInChildren<T>(includeInactive).FirstOrDefault(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
@@ -174,11 +169,6 @@ namespace UnityEngine
             if (!all && !go.activeInHierarchy) return;
             list.AddRange(go.mComponents.OfType<T>());
             foreach (Transform c in go.transform.mChildren) Collect(c.gameObject, all, list);
-        }
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = transform; t != null; t = t.parent) { T c = t.gameObject.GetComponent<T>(); if (c != null) return c; }
-            return default(T);
         }
 
         /// <summary>The first active GameObject with that name (Unity's path form "a/b" matches by the last part).</summary>
@@ -214,10 +204,8 @@ namespace UnityEngine
         public override string name { get { return gameObject != null ? gameObject.name : base.name; } set { if (gameObject != null) gameObject.name = value; else base.name = value; } }
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
         public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
-        public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
         public T GetComponentInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
-        public T GetComponentInParent<T>() { return gameObject.GetComponentInParent<T>(); }
         public void SendMessage(string methodName, object value = null) { gameObject.SendMessage(methodName, value); }
     }
 
@@ -227,13 +215,6 @@ namespace UnityEngine
         internal readonly List<Transform> mChildren = new List<Transform>();
         public Vector3 localPosition;
         public Vector3 localScale = Vector3.one;
-        public Quaternion localRotation = Quaternion.identity;
-        public Quaternion rotation { get { return localRotation; } set { localRotation = value; } }
-        public Vector3 position
-        {
-            get { return mParent == null ? localPosition : mParent.position + localPosition; }
-            set { localPosition = mParent == null ? value : value - mParent.position; }
-        }
         public Transform parent { get { return mParent; } set { SetParent(value); } }
         public Transform root { get { return mParent == null ? this : mParent.root; } }
         public int childCount { get { return mChildren.Count; } }
@@ -257,7 +238,6 @@ namespace UnityEngine
         public Vector2 sizeDelta = new Vector2(100, 100);
         public Vector2 anchoredPosition { get { return localPosition; } set { localPosition = new Vector3(value.x, value.y, localPosition.z); } }
         public Vector3 anchoredPosition3D { get { return localPosition; } set { localPosition = value; } }
-        public Rect rect { get { return new Rect(-sizeDelta.x / 2, -sizeDelta.y / 2, sizeDelta.x, sizeDelta.y); } }
     }
 
     public class Behaviour : Component
@@ -274,7 +254,6 @@ namespace UnityEngine
                     EngineLoop.Send(mb, value ? "OnEnable" : "OnDisable");
             }
         }
-        public bool isActiveAndEnabled { get { return mEnabled && gameObject != null && gameObject.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour
@@ -289,9 +268,7 @@ namespace UnityEngine
         {
             EngineLoop.sInvokes.Add(new EngineLoop.Pending { owner = this, method = methodName, due = Time.time + time, rate = repeatRate });
         }
-        public bool IsInvoking() { return EngineLoop.sInvokes.Any(p => p.owner == (object)this); }
         public bool IsInvoking(string methodName) { return EngineLoop.sInvokes.Any(p => p.owner == (object)this && p.method == methodName); }
-        public void CancelInvoke() { EngineLoop.sInvokes.RemoveAll(p => p.owner == (object)this); }
         public void CancelInvoke(string methodName) { EngineLoop.sInvokes.RemoveAll(p => p.owner == (object)this && p.method == methodName); }
 
         public Coroutine StartCoroutine(IEnumerator routine)
@@ -306,13 +283,6 @@ namespace UnityEngine
             EngineLoop.Advance(c);
             return c;
         }
-        public Coroutine StartCoroutine(string methodName)
-        {
-            return StartCoroutine((IEnumerator)EngineLoop.Method(GetType(), methodName).Invoke(this, null));
-        }
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-        public void StopCoroutine(IEnumerator routine) { foreach (var c in EngineLoop.sCoroutines) if (c.routine == routine) c.done = true; }
-        public void StopAllCoroutines() { foreach (var c in EngineLoop.sCoroutines) if (c.owner == (object)this) c.done = true; }
     }
 
     public class YieldInstruction { }
@@ -371,14 +341,12 @@ namespace UnityEngine
                 else if (!p.owner.mDestroyed) Call(p.owner, m, null);
             }
             Resume(c => c.wait is WWW w ? w.Wait() : c.frame < sFrame && (c.wait == null || c.wait is WaitForSeconds && c.resume <= Time.time + Eps));
-            foreach (var b in sBehaviours.ToArray()) if (b.mStarted && Live(b)) Send(b, "LateUpdate");
             foreach (var b in sBehaviours.ToArray()) if (b.mStarted && Live(b)) Send(b, "OnGUI");
             Resume(c => c.wait is WaitForEndOfFrame);
             foreach (var d in sDestroys.Where(d => d.Value <= Time.time + Eps).ToList()) { sDestroys.Remove(d); DestroyNow(d.Key); }
             SceneManagement.SceneManager.Flush();
             Input.sDown.Clear();
             sFrame++;
-            Time.frameCount = (int)sFrame;
             Time.time = (float)(sFrame * (double)Step);
         }
 
@@ -392,7 +360,7 @@ namespace UnityEngine
             SceneManagement.SceneManager.sPending = null;
             SceneManagement.SceneManager.sActive = "";
             Input.sDown.Clear(); Input.sNext.Clear(); GUILayout.sPressed.Clear();
-            sFrame = 0; Time.time = 0; Time.frameCount = 0;
+            sFrame = 0; Time.time = 0;
             Random.InitState(0);
         }
 
@@ -550,7 +518,6 @@ namespace UnityEngine.Events
     {
         List<UnityAction> mCalls = new List<UnityAction>();
         public void AddListener(UnityAction call) { mCalls.Add(call); }
-        public void RemoveListener(UnityAction call) { mCalls.Remove(call); }
         public void RemoveAllListeners() { mCalls.Clear(); }
         public void Invoke() { foreach (var a in mCalls.ToArray()) a(); }
         internal UnityEvent Copy()

@@ -11,7 +11,6 @@ namespace UnityEngine
         public float x, y;
         public Vector2(float x, float y) { this.x = x; this.y = y; }
         public static Vector2 zero { get { return new Vector2(0, 0); } }
-        public static Vector2 one { get { return new Vector2(1, 1); } }
         public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
         public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
         public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
@@ -54,12 +53,6 @@ namespace UnityEngine
         public override string ToString() { return "(" + x + ", " + y + ", " + z + ", " + w + ")"; }
     }
 
-    public struct Quaternion
-    {
-        public float x, y, z, w;
-        public static Quaternion identity { get { return new Quaternion { w = 1 }; } }
-    }
-
     /// <summary>An RGBA colour; components are kept within 0..1 as the screen shows them.</summary>
     public struct Color
     {
@@ -95,9 +88,6 @@ namespace UnityEngine
     {
         public static float time { get; internal set; }
         public static float deltaTime { get; internal set; } = EngineLoop.Step;
-        public static float fixedDeltaTime { get { return EngineLoop.Step; } }
-        public static int frameCount { get; internal set; }
-        public static float realtimeSinceStartup { get { return time; } }
     }
 
     public static class Random
@@ -107,13 +97,11 @@ namespace UnityEngine
         /// <summary>An int from min up to but not including max.</summary>
         public static int Range(int min, int max) { return max <= min ? min : sRandom.Next(min, max); }
         public static float Range(float min, float max) { return min + (float)sRandom.NextDouble() * (max - min); }
-        public static float value { get { return (float)sRandom.NextDouble(); } }
     }
 
     public static class Debug
     {
         public static void Log(object message) { Console.WriteLine(message); }
-        public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
         public static void LogError(object message) { Console.WriteLine("Error: " + message); }
     }
 
@@ -123,7 +111,6 @@ namespace UnityEngine
     public static class Application
     {
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-        public static bool isEditor { get { return false; } }
         /// <summary>From the LANG variable: ko, ja, zh_TW, zh_CN; anything else is English.</summary>
         public static SystemLanguage systemLanguage
         {
@@ -182,8 +169,6 @@ namespace UnityEngine
         public static void SetString(string key, string value) { Prefs[key] = value; Save(); }
         public static int GetInt(string key, int defaultValue = 0) { return Prefs.TryGetValue(key, out string v) && int.TryParse(v, out int i) ? i : defaultValue; }
         public static void SetInt(string key, int value) { SetString(key, value.ToString()); }
-        public static bool HasKey(string key) { return Prefs.ContainsKey(key); }
-        public static void DeleteKey(string key) { Prefs.Remove(key); Save(); }
         public static void DeleteAll() { Prefs.Clear(); Save(); }
         public static void Save() { File.WriteAllText(FilePath, JsonSerializer.Serialize(Prefs)); }
     }
@@ -236,7 +221,6 @@ namespace UnityEngine
         public static void Press(string label) { sPressed.Add(label); }
         public static bool Button(string text, params GUILayoutOption[] options) { return sPressed.Remove(text); }
         public static GUILayoutOption Height(float height) { return new GUILayoutOption(); }
-        public static GUILayoutOption Width(float width) { return new GUILayoutOption(); }
         public static void BeginArea(Rect screenRect) { }
         public static void EndArea() { }
     }

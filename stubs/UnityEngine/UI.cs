@@ -56,7 +56,6 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; internal set; }
-        public bool IsValid() { return !string.IsNullOrEmpty(name); }
     }
 
     /// <summary>LoadScene takes effect at the end of the frame: every object not kept by DontDestroyOnLoad goes, then the scene's registered builder runs.</summary>

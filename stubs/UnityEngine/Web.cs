@@ -97,8 +97,6 @@ namespace UnityEngine
         }
 
         internal bool Wait() { mTask.Wait(); return true; }
-        public bool isDone { get { return mTask.IsCompleted; } }
-        public float progress { get { return isDone ? 1f : 0f; } }
         public string error { get { Wait(); return mError; } }
         public byte[] bytes { get { Wait(); return mBytes; } }
         public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
