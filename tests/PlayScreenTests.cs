@@ -8,7 +8,6 @@ public class PlayScreenTests : TestBase
 {
 	static void LoadPlayScreen()
 	{
-		Program.RegisterScenes();
 		SceneManager.LoadScene("ScenePlayGame");
 		EngineLoop.Run(0.1f);
 	}
