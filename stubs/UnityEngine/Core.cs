@@ -63,13 +63,13 @@ namespace UnityEngine
             root.name = src.name + "(Clone)";
             foreach (var kv in map.ToList()) if (kv.Key is Component c && !(c is Transform)) CopyFields(c, kv.Value, map);
             if (parent != null) root.transform.mParent = parent.transform.Attach(root.transform);
-            EngineLoop.Activate(root, false);
+            EngineLoop.Activate(root);
             return (Object)map[original];
         }
 
         static GameObject CloneTree(GameObject src, Dictionary<object, object> map)
         {
-            var go = new GameObject(src.name, false) { mActive = src.mActive };
+            var go = new GameObject(src.name) { mActive = src.mActive };
             map[src] = go;
             foreach (Component c in src.mComponents)
             {
@@ -123,16 +123,13 @@ namespace UnityEngine
         public RectTransform transform { get; }
 
         public GameObject() : this("New Game Object") { }
-        public GameObject(string name, params Type[] components) : this(name, true)
-        {
-            foreach (Type t in components) AddComponent(t);
-        }
-        internal GameObject(string name, bool unused)
+        public GameObject(string name, params Type[] components)
         {
             this.name = name;
             transform = new RectTransform { gameObject = this };
             mComponents.Add(transform);
             sAll.Add(this);
+            foreach (Type t in components) AddComponent(t);
         }
 
         public GameObject gameObject { get { return this; } }
@@ -462,10 +459,10 @@ namespace UnityEngine
             }
         }
 
-        internal static void Activate(GameObject root, bool wasActive)
+        /// <summary>Wakes a new tree (a clone) as if it had just been activated.</summary>
+        internal static void Activate(GameObject root)
         {
-            var list = Snapshot(root).Select(kv => new KeyValuePair<GameObject, bool>(kv.Key, wasActive)).ToList();
-            Changed(list);
+            Changed(Snapshot(root).Select(kv => new KeyValuePair<GameObject, bool>(kv.Key, false)).ToList());
         }
 
         internal static void DestroyNow(Object obj)
