@@ -1,6 +1,7 @@
 // The start: registers the scene builders (the start's Scene* classes stand in for the Unity scene files),
 // loads the first scene and runs the frame loop, reading typed host commands from standard input.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -39,10 +40,35 @@ public static class Program
 		EngineLoop.Run(0.1f);
 	}
 
+	// NAME is the first active object of that name; NAME#N the Nth, in the order show lists them.
 	static GameObject Find(string name)
 	{
-		GameObject go = GameObject.Find(name);
+		int hash = name.LastIndexOf('#');
+		GameObject go = hash < 0 ? GameObject.Find(name)
+			: Shown().Where(g => g.name == name.Substring(0, hash)).ElementAtOrDefault(int.Parse(name.Substring(hash + 1)) - 1);
 		if (go == null) throw new ArgumentException("no active object " + name);
+		return go;
+	}
+
+	// Every active object, each before its children, as show lists them.
+	static IEnumerable<GameObject> Shown()
+	{
+		return GameObject.All.Where(g => g.transform.parent == null).ToList().SelectMany(Shown);
+	}
+
+	static IEnumerable<GameObject> Shown(GameObject go)
+	{
+		if (!go.activeSelf) return Enumerable.Empty<GameObject>();
+		return new[] { go }.Concat(Enumerable.Range(0, go.transform.childCount).SelectMany(i => Shown(go.transform.GetChild(i).gameObject)));
+	}
+
+	// A touch lands on an active child that covers its object and takes touches (has a button), as the skill's cool-down clock does.
+	static GameObject Touched(GameObject go)
+	{
+		foreach (Transform child in go.transform)
+		{
+			if (child.gameObject.activeSelf && child.GetComponent<Button>() != null) return Touched(child.gameObject);
+		}
 		return go;
 	}
 
@@ -53,8 +79,12 @@ public static class Program
 		{
 			case "send": Find(a[0]).SendMessage(a[1], a.Length > 2 ? a[2] : null); break; // a string argument is converted to the parameter type
 			case "click":
-				GameObject b = Find(a[0]);
-				if (b.GetComponent<Button>() != null) b.GetComponent<Button>().onClick.Invoke();
+				GameObject b = Touched(Find(a[0]));
+				Button button = b.GetComponent<Button>();
+				BoxCollider collider = b.GetComponent<BoxCollider>();
+				// Unity's event system and NGUI's camera pass over a disabled button and a switched-off collider.
+				if ((button != null && !button.interactable) || (collider != null && !collider.enabled)) Console.WriteLine(b.name + " takes no touch");
+				else if (button != null) button.onClick.Invoke();
 				else b.SendMessage("OnClick"); // as NGUI's camera does for a touched UIButton
 				break;
 			case "type":
@@ -65,20 +95,30 @@ public static class Program
 				break;
 			case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), a[0], true)); break;
 			case "gui": GUILayout.Press(rest); break;
-			case "wait": EngineLoop.Run(float.Parse(a[0], System.Globalization.CultureInfo.InvariantCulture)); break;
+			case "scroll":
+				string[] xy = a[1].Split(' ', StringSplitOptions.RemoveEmptyEntries);
+				Find(a[0]).GetComponent<ScrollRect>().normalizedPosition = new Vector2(Number(xy[0]), Number(xy[1]));
+				break;
+			case "wait": EngineLoop.Run(Number(a[0])); break;
 			case "show": Show(); break;
-			default: Console.WriteLine("commands: send OBJECT METHOD [ARG], click OBJECT, type OBJECT TEXT, key KEYCODE, gui LABEL, wait SECONDS, show, quit"); break;
+			default: Console.WriteLine("commands: send OBJECT METHOD [ARG], click OBJECT, type OBJECT TEXT, scroll OBJECT X Y, key KEYCODE, gui LABEL, wait SECONDS, show, quit (OBJECT or OBJECT#N)"); break;
 		}
+	}
+
+	static float Number(string text)
+	{
+		return float.Parse(text, System.Globalization.CultureInfo.InvariantCulture);
 	}
 
 	static void Show()
 	{
-		foreach (GameObject go in GameObject.All.Where(g => g.transform.parent == null).ToList()) Show(go, 0);
+		foreach (GameObject go in Shown().ToList()) Show(go);
 	}
 
-	static void Show(GameObject go, int depth)
+	static void Show(GameObject go)
 	{
-		if (!go.activeSelf) return;
+		int depth = 0;
+		for (Transform p = go.transform.parent; p != null; p = p.parent) depth++;
 		string s = new string(' ', depth * 2) + go.name;
 		string text = go.GetComponent<UILabel>()?.text ?? go.GetComponent<Text>()?.text ?? go.GetComponent<UIInput>()?.value ?? go.GetComponent<InputField>()?.text;
 		if (text != null) s += " text=\"" + text.Replace("\n", "\\n") + "\"";
@@ -91,6 +131,5 @@ public static class Program
 		string anim = go.GetComponent<Animator>()?.mLastState;
 		if (anim != null) s += " anim=" + anim;
 		Console.WriteLine(s);
-		for (int i = 0; i < go.transform.childCount; i++) Show(go.transform.GetChild(i).gameObject, depth + 1);
 	}
 }

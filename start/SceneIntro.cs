@@ -7,6 +7,7 @@ public static class SceneIntro
 {
 	public static void Build()
 	{
+		ScenePermission.StartAds(false);
 		GameObject mainObject = Obj("MainController");
 		csMainGameController main = mainObject.AddComponent<csMainGameController>();
 		main.mPopupController = Obj("Popups").AddComponent<csPopupController>();

@@ -21,9 +21,23 @@ public static class ScenePermission
 		permission.mPermissionLabel03 = Add<UILabel>("PermissionLabel03", screen);
 		permission.mPermissionLabel04 = Add<UILabel>("PermissionLabel04", screen);
 
-		BuildAdCanvas();
+		StartAds(true);
+	}
 
+	// The ad canvas and the started ad library persist from the first scene; a scene started directly
+	// builds and starts them when they are missing, without the move to the title that the start-up ends in.
+	internal static void StartAds(bool _isFirstScene)
+	{
+		if (Object.FindObjectOfType<BC21ADLib>() != null)
+		{
+			return;
+		}
+		BuildAdCanvas();
 		Lib_script.Instance.LibStart();
+		if (!_isFirstScene)
+		{
+			BecomeAdPlugin.InitAdComplete -= Lib_script.Instance.initAdComplete;
+		}
 		BecomeVideoAds.Instance.VideoStart();
 	}
 
@@ -60,7 +74,7 @@ public static class ScenePermission
 		// The icon list (icon[0]) and the in-game icon (icon[1], its image at child 0).
 		lib.icon = new[] { Obj("ADIcon", root, false), Obj("ADIngameIcon", root, false) };
 		lib.iconImage = new[] { Add<Image>("ADIconBox", lib.icon[0]), Add<Image>("ADIconBox2", lib.icon[0]) };
-		lib.iconParent = Obj("ADIconList", lib.icon[0]).transform;
+		lib.iconParent = Scroll(Obj("ADIconList", lib.icon[0]), lib).transform;
 		Click(Add<RawImage>("ADIngameIconImage", lib.icon[1]), () => lib.OpenURL(0));
 
 		// Exit pop-ups, portrait then landscape: box, cancel (ReqADEnd shuts an open one), end (quits), graphic, list.
@@ -78,7 +92,7 @@ public static class ScenePermission
 			if (i == 0) lib.endPortImage = images; else lib.endLandImage = images;
 			lib.endGraphicImage[i] = Add<RawImage>("ADEnd" + side[i] + "Graphic", end);
 			lib.endGraphicImage[i].gameObject.AddComponent<Button>();
-			lib.endParent[i] = Obj("ADEnd" + side[i] + "List", end).transform;
+			lib.endParent[i] = Scroll(Obj("ADEnd" + side[i] + "List", end), lib).transform;
 
 			GameObject end1sec = lib.end1sec[i] = Obj("ADEnd1sec" + side[i], root, false);
 			Click(Add<Image>("ADEnd1sec" + side[i] + "Cancel", end1sec), BC21ADLib.ReqADEnd);
@@ -103,6 +117,13 @@ public static class ScenePermission
 	static T Add<T>(string name, GameObject parent) where T : Component
 	{
 		return Obj(name, parent).AddComponent<T>();
+	}
+
+	// A list in a scroll view that pages in more ads as it is scrolled.
+	static GameObject Scroll(GameObject list, BC21ADLib lib)
+	{
+		list.AddComponent<ScrollRect>().onValueChanged.AddListener(lib.UpdateIconADList);
+		return list;
 	}
 
 	static T Click<T>(T graphic, UnityAction action) where T : Component

@@ -9,6 +9,7 @@ public static class ScenePlayGame
 {
 	public static void Build()
 	{
+		ScenePermission.StartAds(false);
 		csPlayGameController play = Obj("PlayGameController").AddComponent<csPlayGameController>();
 		GameObject audio = Obj("UIAudioManager");
 		audio.AddComponent<csUIButtonAudioManager>();
@@ -34,7 +35,10 @@ public static class ScenePlayGame
 			main.mTextContainer.Add(Label("MainStatText" + i, main.gameObject, ""));
 			Button skillButton = Btn("SkillButton" + i, main.gameObject, () => main.ActionSkillEvent(skill));
 			main.mBtnContainer.Add(skillButton.gameObject);
-			main.mBtnColockContainer.Add(Item<csTabSkillClockButton>("SkillClock" + i, skillButton.gameObject, false).gameObject);
+			// The clock covers its skill's button and takes the touch while it counts down.
+			GameObject clock = Item<csTabSkillClockButton>("SkillClock" + i, skillButton.gameObject, false).gameObject;
+			clock.AddComponent<Button>();
+			main.mBtnColockContainer.Add(clock);
 		}
 
 		// The top bar holds the tabs the bottom toggles open; csPlayGameController.Start hides it.
@@ -119,8 +123,9 @@ public static class ScenePlayGame
 		rank.mScrollView2 = Obj("RankScrollView2", rankPopup);
 		rank.mScrollContents2 = Obj("RankScrollContents2", rank.mScrollView2);
 		rank.mPrfreItem = Item<csRankItem>("RankItem", rankPopup, false).gameObject;
-		Btn("RankTab1Button", rankPopup, () => { rank.mScrollView1.SetActive(true); rank.mScrollView2.SetActive(false); });
-		Btn("RankTab2Button", rankPopup, () => { rank.mScrollView1.SetActive(false); rank.mScrollView2.SetActive(true); });
+		// Board 2 shows over board 1, which RefreshRank leaves showing.
+		Btn("RankTab1Button", rankPopup, () => rank.mScrollView2.SetActive(false));
+		Btn("RankTab2Button", rankPopup, () => rank.mScrollView2.SetActive(true));
 		Btn("RankCloseButton", rankPopup, popup.CloseRankPopup);
 
 		// The purchase verifier, reaching its server over http.

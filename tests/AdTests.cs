@@ -78,7 +78,7 @@ public class AdTests : TestBase
 		Assert.Equal(12, icons.childCount);
 		Assert.Equal("App APP01", icons.GetChild(0).GetChild(1).GetComponent<UnityEngine.UI.Text>().text);
 		Assert.True(File.Exists(Path.Combine(Application.temporaryCachePath, "APP01_icon.png")));
-		UnityEngine.Object.FindObjectOfType<BC21ADLib>().UpdateIconADList(new Vector2(1f, 0f));
+		Program.Run("scroll ADIconList 1 0");
 		EngineLoop.Run(1f);
 		Assert.Equal(15, icons.childCount);
 
@@ -87,7 +87,7 @@ public class AdTests : TestBase
 		Program.Run("key Escape");
 		EngineLoop.Run(1f);
 		Assert.Equal(12, GameObject.Find("ADEndPortList").transform.childCount);
-		UnityEngine.Object.FindObjectOfType<BC21ADLib>().UpdateIconADList(new Vector2(0f, 0f));
+		Program.Run("scroll ADEndPortList 0 0");
 		EngineLoop.Run(1f);
 		Assert.Equal(15, GameObject.Find("ADEndPortList").transform.childCount);
 		Program.Run("key Escape");

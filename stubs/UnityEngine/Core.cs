@@ -524,4 +524,13 @@ namespace UnityEngine.Events
             return e;
         }
     }
+
+    public delegate void UnityAction<T0>(T0 arg0);
+
+    public class UnityEvent<T0>
+    {
+        List<UnityAction<T0>> mCalls = new List<UnityAction<T0>>();
+        public void AddListener(UnityAction<T0> call) { mCalls.Add(call); }
+        public void Invoke(T0 arg0) { foreach (var a in mCalls.ToArray()) a(arg0); }
+    }
 }

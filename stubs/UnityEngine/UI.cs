@@ -48,6 +48,14 @@ namespace UnityEngine.UI
         public string text = "";
     }
     public class Scrollbar : Selectable { public float value; }
+    public class ScrollRect : MonoBehaviour
+    {
+        public class ScrollRectEvent : UnityEvent<Vector2> { }
+        public ScrollRectEvent onValueChanged = new ScrollRectEvent();
+        Vector2 mNormalizedPosition;
+        /// <summary>Setting it scrolls the view there, which reports the new position.</summary>
+        public Vector2 normalizedPosition { get { return mNormalizedPosition; } set { mNormalizedPosition = value; onValueChanged.Invoke(value); } }
+    }
     public class CanvasScaler : MonoBehaviour { public Vector2 referenceResolution = new Vector2(800, 600); }
 }
 
