@@ -128,7 +128,22 @@ public class csCharacterController : MonoBehaviour
         row["statPricePoint"] = ((priceType == "Gem") ? gem : gold).ToString();
         row["sumPriceGold"] = gold.ToString();
         row["sumPriceGem"] = gem.ToString();
+        row["level"] = _toLevel.ToString();
         return row;
+    }
+
+    /// <summary>
+    /// Buys row _index of list _listType (1 stats, 2 active skills, 3 passives): pays the Next
+    /// row's prices and saves the level they were for.
+    /// </summary>
+    public void BuyCharacterStat(int _listType, int _index)
+    {
+        Dictionary<string, string> next = new[] { mCharacterStatsNext, mCharacterActiveNext, mCharacterPassiveNext }[_listType - 1][_index];
+        SetPoint(1, 0 - new BigInteger(next["sumPriceGold"], 10));
+        SetPoint(2, 0 - new BigInteger(next["sumPriceGem"], 10));
+        string levelKey = new[] { "CharacterStatLevel_", "CharacterActiveLevel_", "CharacterPassiveLevel_" }[_listType - 1];
+        csPlayerSecure.GetInstance().SetString(levelKey + (_index + 1).ToString(), next["level"]);
+        InitCharacterStat(_listType, 1);
     }
 
     /// <summary>

@@ -51,7 +51,7 @@ public class csPopupController : MonoBehaviour
     /// </summary>
     public void Event01PopupConfirm()
     {
-        ClosePopup();
+        mEvent01Popup.SetActive(false);
         mEventController.Event01StarEventDone();
     }
 

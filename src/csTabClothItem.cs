@@ -37,4 +37,22 @@ public class csTabClothItem : MonoBehaviour
         mHitMark.gameObject.SetActive(mIsHit);
         mButton.interactable = (mClothItemState == 1 || mClothItemState == 3);
     }
+
+    /// <summary>
+    /// The entry's action: buys it for its price in gems while buyable, wears it while owned.
+    /// </summary>
+    public void BtnClickCloth()
+    {
+        if (mClothItemState == 3)
+        {
+            csCharacterController.instance.SetPoint(2, 0 - new BigInteger(csTabControllerCloth.instance.mProductList[mClothIndex]["productPrice"], 10));
+            csTabControllerCloth.instance.SetClothItem(mClothIndex + 1, true);
+        }
+        else if (mClothItemState == 1)
+        {
+            csPlayerSecure.GetInstance().SetString("CharacterCostume", mCosImageKey);
+            csCharacterController.instance.mCharCosData = int.Parse(mCosImageKey.Split('_')[0]);
+        }
+        csUpdateController.GetUpdateController().RefreshGameState(csUpdateController.UpdateType.UpdateType_TopCash);
+    }
 }

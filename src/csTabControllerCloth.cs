@@ -48,6 +48,11 @@ public class csTabControllerCloth : csEventListener
     public GameObject mTabScrollBar;
 
     /// <summary>
+    /// The ad buff (1 attack, 2 gold) whose video was last shown.
+    /// </summary>
+    private int mADBuffType;
+
+    /// <summary>
     /// The costume table is read by keys "1" through this count, and the two arrays below are sized
     /// to match it, so all three must change together.
     /// </summary>
@@ -70,6 +75,12 @@ public class csTabControllerCloth : csEventListener
 
         this.InitProduct();
         this.RefreshBuffIcon();
+        BecomeVideoAds.BecomeVideoAdsFinished += this.ADBuffVideoFinished;
+    }
+
+    private void OnDestroy()
+    {
+        BecomeVideoAds.BecomeVideoAdsFinished -= this.ADBuffVideoFinished;
     }
 
     private void Start()
@@ -240,6 +251,24 @@ public class csTabControllerCloth : csEventListener
     }
 
     /// <summary>
+    /// The ad-buff buttons' action (_type 1 attack, 2 gold): plays the video ad.
+    /// </summary>
+    public void ShowADBuffVideo(int _type)
+    {
+        this.mADBuffType = _type;
+        Lib_script.Instance.VideoAdview();
+    }
+
+    /// <summary>
+    /// A finished video turns its ad buff on, which hides its button and shows its icon.
+    /// </summary>
+    private void ADBuffVideoFinished()
+    {
+        csPlayerSecure.GetInstance().SetString("AD_BUFF_" + this.mADBuffType.ToString(), "true");
+        this.RefreshBuffIcon();
+    }
+
+    /// <summary>
     /// Type 1 is the attack ad buff and type 2 is the gold ad buff, matching the two calls in
     /// RefreshBuffIcon. Missing keys are seeded with "false", as in GetClothItemExist.
     /// </summary>
@@ -342,11 +371,11 @@ public class csTabControllerCloth : csEventListener
             gameObject.GetComponent<csTabClothItem>().mClothIndex = int.Parse(dictionary["productClothIndex"]);
             gameObject.GetComponent<csTabClothItem>().mCosImageKey = dictionary["productCosImage"];
             gameObject.GetComponent<RectTransform>().localScale = new Vector3(1f, 1f, 1f);
-            // The listener only plays the click sound; the purchase or wear action must be wired
-            // to the entry elsewhere.
+            // The listener plays the click sound, then buys or wears the entry.
             gameObject.GetComponent<csTabClothItem>().mButton.onClick.AddListener(delegate
             {
                 this.mUIAudioManager.GetComponent<csUIButtonAudioManager>().OnClickButtonPlaySound();
+                gameObject.GetComponent<csTabClothItem>().BtnClickCloth();
             });
             gameObject.SetActive(true);
             this.mClothGameObjArr[j] = gameObject;

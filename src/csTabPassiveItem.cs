@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// One row of the passive tab, filled by csTabControllerPassive. mPriceButton is the
-/// single-price buy button, mPriceButton2 the gold-and-gem one.
+/// single-price buy button, mPriceButton2 the gold-and-gem one; both buy this row.
 /// </summary>
 public class csTabPassiveItem : MonoBehaviour
 {
@@ -19,4 +19,9 @@ public class csTabPassiveItem : MonoBehaviour
     public Text mPriceDoubleTypeGold;
     public Text mPriceDoubleTypeGem;
     public Text mPriceDoubleTypeInfo;
+
+    public void BtnClickBuy()
+    {
+        csCharacterController.instance.BuyCharacterStat(3, csTabControllerPassive.instance.mPassiveItemContainer.IndexOf(gameObject));
+    }
 }

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// One row of the active-skill tab, filled by csTabControllerSkill. mPriceButton is the
-/// single-price buy button, mPriceButton2 the gold-and-gem one.
+/// single-price buy button, mPriceButton2 the gold-and-gem one; both buy this row.
 /// </summary>
 public class csTabSkillItem : MonoBehaviour
 {
@@ -18,4 +18,9 @@ public class csTabSkillItem : MonoBehaviour
     public Text mPriceDoubleTypeGold;
     public Text mPriceDoubleTypeGem;
     public Text mPriceDoubleTypeInfo;
+
+    public void BtnClickBuy()
+    {
+        csCharacterController.instance.BuyCharacterStat(2, csTabControllerSkill.instance.mSkillItemContainer.IndexOf(gameObject));
+    }
 }

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// One row of the stat tab, filled by csTabControllerStat. mPriceButton is the single-price buy
-/// button, mPriceButton2 the gold-and-gem one.
+/// button, mPriceButton2 the gold-and-gem one; both buy this row.
 /// </summary>
 public class csTabStatsItem : MonoBehaviour
 {
@@ -18,4 +18,9 @@ public class csTabStatsItem : MonoBehaviour
     public Text mPriceDoubleTypeGold;
     public Text mPriceDoubleTypeGem;
     public Text mPriceDoubleTypeInfo;
+
+    public void BtnClickBuy()
+    {
+        csCharacterController.instance.BuyCharacterStat(1, csTabControllerStat.instance.mStatsitemContainer.IndexOf(gameObject));
+    }
 }

@@ -18,7 +18,9 @@ public static class ScenePlayGame
 		GameObject labels = Obj("Labels");
 		csCharacterController character = play.mCharacterController = Obj("Character").AddComponent<csCharacterController>();
 		character.mDamageLabelPrefab = Item<csDamageLabel>("DamageLabel", labels, false).gameObject;
-		character.mRewardLabelPrefab = Item<csRewardLabel>("RewardLabel", labels, false).gameObject;
+		csRewardLabel rewardLabel = Item<csRewardLabel>("RewardLabel", labels, false);
+		rewardLabel.mRewardPointType.sprite = Resources.Load<Sprite>("Images/CashIcons/p0_gold");
+		character.mRewardLabelPrefab = rewardLabel.gameObject;
 		csCarController car = play.mCarController = Item<csCarController>("Car", null);
 		car.mRoundTitlePrefab = Item<csRoundTitle>("RoundTitle", labels, false).gameObject;
 		Btn("TouchArea", null, () => play.TryToTouchAttack(Vector3.zero));
@@ -53,11 +55,11 @@ public static class ScenePlayGame
 		csTabControllerPassive passive = Obj("TabPassive", bar.gameObject).AddComponent<csTabControllerPassive>();
 		for (int i = 1; i <= 4; i++)
 		{
-			GameObject statItem = Item<csTabStatsItem>("StatItem" + i, stat.gameObject).gameObject;
+			GameObject statItem = Item<csTabStatsItem>("StatItem" + i, stat.gameObject, true, s => s.BtnClickBuy).gameObject;
 			Label("StatItem" + i + "Name", statItem, LO.String("LO_STAT_" + i));
 			stat.mStatsitemContainer.Add(statItem);
-			skills.mSkillItemContainer.Add(Item<csTabSkillItem>("SkillItem" + i, skills.gameObject).gameObject);
-			passive.mPassiveItemContainer.Add(Item<csTabPassiveItem>("PassiveItem" + i, passive.gameObject).gameObject);
+			skills.mSkillItemContainer.Add(Item<csTabSkillItem>("SkillItem" + i, skills.gameObject, true, s => s.BtnClickBuy).gameObject);
+			passive.mPassiveItemContainer.Add(Item<csTabPassiveItem>("PassiveItem" + i, passive.gameObject, true, p => p.BtnClickBuy).gameObject);
 		}
 
 		// The costume tab's fields are set before it wakes, as a scene's are.
@@ -72,8 +74,8 @@ public static class ScenePlayGame
 		cloth.mBuffIconAttackUp = Obj("BuffIconAttackUp", top);
 		cloth.mBuffIconGoldUp = Obj("BuffIconGoldUp", top);
 		cloth.mBuffIconSpeedUp = Obj("BuffIconSpeedUp", top);
-		cloth.mButtonADBuffAttack = Btn("ADBuffAttackButton", top, null);
-		cloth.mButtonADBuffGold = Btn("ADBuffGoldButton", top, null);
+		cloth.mButtonADBuffAttack = Btn("ADBuffAttackButton", top, () => cloth.ShowADBuffVideo(1));
+		cloth.mButtonADBuffGold = Btn("ADBuffGoldButton", top, () => cloth.ShowADBuffVideo(2));
 		clothTab.SetActive(true);
 
 		toggle.mTabContainer.Add(stat.gameObject);
@@ -175,8 +177,8 @@ public static class ScenePlayGame
 
 	// An object with component T whose Text, Button and Image fields each get a child named after
 	// the object and the field (StatItem1 + mPriceButton = StatItem1PriceButton); an Image field
-	// named after a Button field plus "Image" is that button's image.
-	internal static T Item<T>(string name, GameObject parent, bool active = true) where T : Component
+	// named after a Button field plus "Image" is that button's image; the buttons call click's action.
+	internal static T Item<T>(string name, GameObject parent, bool active = true, System.Func<T, UnityAction> click = null) where T : Component
 	{
 		GameObject go = Obj(name, parent, active);
 		T item = go.AddComponent<T>();
@@ -189,7 +191,7 @@ public static class ScenePlayGame
 			}
 			else if (f.FieldType == typeof(Button))
 			{
-				f.SetValue(item, Btn(child, go, null));
+				f.SetValue(item, Btn(child, go, (click == null) ? null : click(item)));
 			}
 			else if (f.FieldType == typeof(Image))
 			{

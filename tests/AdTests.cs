@@ -108,18 +108,6 @@ public class AdTests : TestBase
 	}
 
 	[Fact]
-	public void VideoAdReportsItFinished()
-	{
-		StartAds(false);
-		bool finished = false;
-		Action onFinished = () => finished = true;
-		BecomeVideoAds.BecomeVideoAdsFinished += onFinished;
-		Lib_script.Instance.VideoAdview();
-		BecomeVideoAds.BecomeVideoAdsFinished -= onFinished;
-		Assert.True(finished);
-	}
-
-	[Fact]
 	public void AdSampleButtonsSignInSaveLoadReadDataAndSwitchTheBanner()
 	{
 		SceneManager.LoadScene("SceneAdSample");

@@ -95,6 +95,66 @@ public class PlayScreenTests : TestBase
 	}
 
 	[Fact]
+	public void StatPriceButtonBuysOneOrTenLevels()
+	{
+		LoadPlayScreen();
+		Click("GoldAddButton");
+		Click("TabButtonStat");
+		csTabStatsItem attack = csTabControllerStat.instance.mStatsitemContainer[0].GetComponent<csTabStatsItem>();
+		// Level 2 of the attack costs 2 x 10 gold; levels 3 to 12 cost 10 x (3 + ... + 12).
+		Click("StatItem1PriceButton");
+		Assert.Equal("Lv.2", attack.mStatLevel.text);
+		Assert.Equal("99999999999979", Gold());
+		Click("NextLevelButton");
+		Click("StatItem1PriceButton");
+		Assert.Equal("Lv.12", attack.mStatLevel.text);
+		Assert.Equal("99999999999229", Gold());
+	}
+
+	[Fact]
+	public void SkillLearntWithGemsUnlocksItsButton()
+	{
+		LoadPlayScreen();
+		Click("GemAddButton");
+		Click("TabButtonSkill");
+		Assert.False(GameObject.Find("SkillButton3").GetComponent<Button>().interactable);
+		// Skill 3 costs 5 gems a level.
+		Click("SkillItem3PriceButton");
+		Assert.Equal("Lv.1", csTabControllerSkill.instance.mSkillItemContainer[2].GetComponent<csTabSkillItem>().mSkillLevel.text);
+		Assert.Equal("809288955", Gem());
+		Assert.True(GameObject.Find("SkillButton3").GetComponent<Button>().interactable);
+	}
+
+	[Fact]
+	public void CostumeIsBoughtWithGemsThenWorn()
+	{
+		LoadPlayScreen();
+		for (int i = 0; i < 3; i++) Click("MissionPanelShowAdButton");
+		Click("TabButtonCloth");
+		csTabClothItem[] items = csTabControllerCloth.instance.mClothGameObjArr.Select(o => o.GetComponent<csTabClothItem>()).ToArray();
+		// Costume 2 costs 300 gems and gives +10% gold.
+		items[1].mButton.onClick.Invoke();
+		Assert.Equal("0", Gem());
+		Assert.Equal(new[] { 2, 1, 4, 4, 4 }, items.Select(c => c.mClothItemState).ToArray());
+		Assert.Equal("+10%", csUITopController.instance.mBuffGoldText.text);
+		items[1].mButton.onClick.Invoke();
+		Assert.Equal(new[] { 3, 2, 4, 4, 4 }, items.Select(c => c.mClothItemState).ToArray());
+		Assert.Equal(1, csCharacterController.instance.mCharCosData);
+	}
+
+	[Fact]
+	public void FinishedVideoTurnsTheADBuffOn()
+	{
+		BecomeVideoAds.Instance.VideoStart(); // as the permission screen does
+		LoadPlayScreen();
+		Click("ADBuffGoldButton");
+		Assert.Equal("true", csPlayerSecure.GetInstance().GetString("AD_BUFF_2"));
+		Assert.Null(GameObject.Find("ADBuffGoldButton"));
+		Assert.True(GameObject.Find("TopUIADBuffGoldIcon") != null);
+		Assert.True(GameObject.Find("ADBuffAttackButton") != null);
+	}
+
+	[Fact]
 	public void GoldBirdTouchPaysGoldOrGemWithALabel()
 	{
 		LoadPlayScreen();

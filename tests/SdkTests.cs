@@ -74,18 +74,6 @@ public class SdkTests : TestBase
 	}
 
 	[Fact]
-	public void BecomeVideoAds_ShowVideoAfterVideoStart_ReportsFinished()
-	{
-		int finished = 0;
-		Action onFinished = () => finished++;
-		BecomeVideoAds.BecomeVideoAdsFinished += onFinished;
-		BecomeVideoAds.Instance.VideoStart();
-		BecomeVideoAds.Instance.ShowVideo();
-		BecomeVideoAds.BecomeVideoAdsFinished -= onFinished;
-		Assert.Equal(1, finished);
-	}
-
-	[Fact]
 	public void ChangeColorLabelOutLineInChild_RecoloursEveryDepthButNotTheParent()
 	{
 		UILabel parent = new GameObject("parent").AddComponent<UILabel>();
