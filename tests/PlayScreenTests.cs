@@ -145,7 +145,6 @@ public class PlayScreenTests : TestBase
 	[Fact]
 	public void FinishedVideoTurnsTheADBuffOn()
 	{
-		BecomeVideoAds.Instance.VideoStart(); // as the permission screen does
 		LoadPlayScreen();
 		Click("ADBuffGoldButton");
 		Assert.Equal("true", csPlayerSecure.GetInstance().GetString("AD_BUFF_2"));
