@@ -1,8 +1,7 @@
 public static class csSoundDelegater
 {
 	/// <summary>
-	/// Plays the named sound through AudioController. Every caller passes a delay of 0, so the
-	/// sound plays at once.
+	/// Plays the named sound through AudioController at once; _delay is not read.
 	/// </summary>
 	public static void PlayEffect( string _name, float _delay )
 	{

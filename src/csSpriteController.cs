@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The play screen's sprite holder; csPlayGameController only holds it.
+/// The component on the play screen's sprite holder, referenced by csPlayGameController.
 /// </summary>
 public class csSpriteController : MonoBehaviour
 {

@@ -26,7 +26,7 @@ public class csTimeSyncManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The game names no time server, so the device's date is kept; _isForce changes nothing.
+	/// Stores the device's date as yyyyMMdd under CURRENT_DAY_STRING; _isForce is not read.
 	/// </summary>
 	public void CheckServerTime( bool _isForce )
 	{

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The bottom UI of the play screen; csPlayGameController only holds it.
+/// The component on the play screen's bottom UI, referenced by csPlayGameController.
 /// </summary>
 public class csUIBottomController : MonoBehaviour
 {

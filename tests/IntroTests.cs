@@ -58,15 +58,18 @@ public class IntroTests : TestBase
 	}
 
 	[Fact]
-	public void CouponIsRefusedWhenShortAndPaysANewCodeOnce()
+	public void CouponIsRefusedWhenShortOrUnknownAndPaysAnIssuedCodeOnce()
 	{
 		Load("SceneIntro");
 		Run("click MainButton", "wait 1", "click CouponButton", "type CouponInput ABCD-EFGH-I", "click CouponOKButton");
 		Text result = GameObject.Find("CouponResultText").GetComponent<Text>();
 		Assert.Equal(LO.String("LO_COUPON_FAIL"), result.text);
 
-		string code = Guid.NewGuid().ToString("N").Substring(0, 12).ToUpperInvariant();
-		Run("type CouponInput " + code, "click CouponOKButton", "wait 0.5");
+		Run("type CouponInput ZZZZ-ZZZZ-ZZ", "click CouponOKButton", "wait 0.5");
+		Assert.Equal(LO.String("LO_COUPON_FAIL"), result.text);
+		Assert.Equal("", csPlayerSecure.GetInstance().GetString("CharacterGem"));
+
+		Run("type CouponInput giftgems0100", "click CouponOKButton", "wait 0.5");
 		Assert.Equal(LO.String("LO_COUPON_SUCCESS").Replace("[VALUE]", "100"), result.text);
 		Assert.Equal("100", csPlayerSecure.GetInstance().GetString("CharacterGem"));
 		Run("click CouponOKButton", "wait 0.5");

@@ -12,11 +12,7 @@ public class PlayScreenTests : TestBase
 		EngineLoop.Run(0.1f);
 	}
 
-	static void Click(string name)
-	{
-		GameObject.Find(name).GetComponent<Button>().onClick.Invoke();
-		EngineLoop.Frame();
-	}
+	static void Click(string name) { Program.Run("click " + name); }
 
 	static string Gold() { return csCharacterController.instance.mCharacterGold.ToString(); }
 	static string Gem() { return csCharacterController.instance.mCharacterGem.ToString(); }
@@ -133,11 +129,11 @@ public class PlayScreenTests : TestBase
 		Click("TabButtonCloth");
 		csTabClothItem[] items = csTabControllerCloth.instance.mClothGameObjArr.Select(o => o.GetComponent<csTabClothItem>()).ToArray();
 		// Costume 2 costs 300 gems and gives +10% gold.
-		items[1].mButton.onClick.Invoke();
+		Click("ClothItemButton#2");
 		Assert.Equal("0", Gem());
 		Assert.Equal(new[] { 2, 1, 4, 4, 4 }, items.Select(c => c.mClothItemState).ToArray());
 		Assert.Equal("+10%", csUITopController.instance.mBuffGoldText.text);
-		items[1].mButton.onClick.Invoke();
+		Click("ClothItemButton#2");
 		Assert.Equal(new[] { 3, 2, 4, 4, 4 }, items.Select(c => c.mClothItemState).ToArray());
 		Assert.Equal(1, csCharacterController.instance.mCharCosData);
 	}

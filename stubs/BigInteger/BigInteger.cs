@@ -34,15 +34,12 @@ public class BigInteger : IComparable<BigInteger>
 	public static BigInteger operator -(BigInteger a, BigInteger b) { return new BigInteger(a.mValue - b.mValue); }
 	public static BigInteger operator *(BigInteger a, BigInteger b) { return new BigInteger(a.mValue * b.mValue); }
 	public static BigInteger operator /(BigInteger a, BigInteger b) { return new BigInteger(a.mValue / b.mValue); }
-	public static BigInteger operator %(BigInteger a, BigInteger b) { return new BigInteger(a.mValue % b.mValue); }
 
 	public int CompareTo(BigInteger other) { return mValue.CompareTo(other.mValue); }
 	public static bool operator <(BigInteger a, BigInteger b) { return a.CompareTo(b) < 0; }
 	public static bool operator >(BigInteger a, BigInteger b) { return a.CompareTo(b) > 0; }
 	public static bool operator <=(BigInteger a, BigInteger b) { return a.CompareTo(b) <= 0; }
 	public static bool operator >=(BigInteger a, BigInteger b) { return a.CompareTo(b) >= 0; }
-	public static bool operator ==(BigInteger a, BigInteger b) { return ReferenceEquals(a, null) ? ReferenceEquals(b, null) : a.Equals(b); }
-	public static bool operator !=(BigInteger a, BigInteger b) { return !(a == b); }
 
 	public override bool Equals(object obj) { return obj is BigInteger other && mValue == other.mValue; }
 	public override int GetHashCode() { return mValue.GetHashCode(); }

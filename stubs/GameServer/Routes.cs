@@ -23,7 +23,8 @@ namespace GameServer
         static readonly HashSet<string> usedCodes = new HashSet<string>();
         // userId|code → whether that use has been confirmed.
         static readonly Dictionary<string, bool> couponUses = new Dictionary<string, bool>();
-        static readonly Regex WellFormed = new Regex("^[A-Z0-9]{4}-[A-Z0-9]{4}-[A-Z0-9]{2,}$");
+        // The coupons the server has issued, one code a line in coupons.txt.
+        static readonly HashSet<string> Issued = new HashSet<string>(File.ReadLines(Path.Combine(AppContext.BaseDirectory, "coupons.txt")).Select(l => l.Trim()));
         static readonly byte[] BlankPng = MakePng(2, 2);
 
         // Requests arrive in absolute form through the proxy, whatever host they name; the path's last segment picks the service.
@@ -96,7 +97,7 @@ namespace GameServer
             return Json(ctx, new { code = "Y", desc = "CU" + Guid.NewGuid().ToString("N").Substring(0, 16) });
         }
 
-        // Coupons: a well-formed code is unused (NUC) until someone uses it (CTBU); each user may use it once, then confirm that use once.
+        // Coupons: an issued code is unused (NUC) until someone uses it (CTBU), any other is no coupon (NEC); each user may use it once, then confirm that use once.
         static Task Coupon(HttpContext ctx, IFormCollection form, string step)
         {
             string user = form["userId"];
@@ -105,7 +106,7 @@ namespace GameServer
             string answer;
             lock (Gate)
             {
-                if (!WellFormed.IsMatch(code))
+                if (!Issued.Contains(code))
                     answer = "NEC";
                 else if (step == "excuteChkCoupon.ctv")
                     answer = usedCodes.Contains(code) ? "CTBU" : "NUC";

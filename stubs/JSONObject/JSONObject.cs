@@ -8,10 +8,10 @@ public class JSONObject
 {
 	public enum Type { NULL, STRING, NUMBER, OBJECT, ARRAY, BOOL }
 
-	public Type type = Type.NULL;
+	private Type type = Type.NULL;
 	// The items of an array, or the values of an object (in the order of keys); null otherwise.
 	public List<JSONObject> list;
-	public List<string> keys;
+	private List<string> keys;
 	// The value of a string.
 	public string str;
 	// The JSON text of a number or a bool.

@@ -12,7 +12,6 @@ namespace UnityEngine
         public string mLastState;
         public void SetTrigger(string name) { mLastState = name; }
         public void Play(string stateName) { mLastState = stateName; }
-        public void Play(string stateName, int layer) { mLastState = stateName; }
     }
 
     public class Collider : Component { public bool enabled = true; }

@@ -75,7 +75,6 @@ namespace UnityEngine
 
         public WWW(string url) : this(url, (HttpContent)null) { }
         public WWW(string url, WWWForm form) : this(url, new FormUrlEncodedContent(form.mFields)) { }
-        public WWW(string url, byte[] postData) : this(url, new ByteArrayContent(postData)) { }
         WWW(string url, HttpContent content)
         {
             this.url = url;
@@ -106,7 +105,7 @@ namespace UnityEngine
     }
 
     /// <summary>An instance of the stand-in class whose full name is className; Call/Call&lt;T&gt; invoke its methods by name.</summary>
-    public class AndroidJavaObject : IDisposable
+    public class AndroidJavaObject
     {
         readonly object mTarget;
         public AndroidJavaObject(string className, params object[] args)
@@ -132,6 +131,5 @@ namespace UnityEngine
             try { return m.Invoke(m.IsStatic ? null : mTarget, args); }
             catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Throw(e.InnerException); throw; }
         }
-        public void Dispose() { }
     }
 }
