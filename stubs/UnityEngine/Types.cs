@@ -166,10 +166,13 @@ namespace UnityEngine
                 o = new TextAsset(File.ReadAllText(file + ".txt")) { name = name };
             else if (File.Exists(file + ".png"))
             {
-                var tex = new Texture2D(2, 2) { name = name };
-                tex.LoadImage(File.ReadAllBytes(file + ".png"));
                 if (type == typeof(Sprite)) o = new Sprite { name = name };
-                else if (type.IsAssignableFrom(typeof(Texture2D))) o = tex;
+                else if (type.IsAssignableFrom(typeof(Texture2D)))
+                {
+                    var tex = new Texture2D(2, 2) { name = name };
+                    tex.LoadImage(File.ReadAllBytes(file + ".png"));
+                    o = tex;
+                }
             }
             return o == null ? null : sCache[key] = o;
         }
