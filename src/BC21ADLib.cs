@@ -240,6 +240,7 @@ public class BC21ADLib : MonoBehaviour
         {
             // Ad-free users quit right away, and no pop-up is shown.
             instance.Quit();
+            return;
         }
 
         if (!BecomeAdPlugin.Instance.isUseBecomeAd())
@@ -315,7 +316,7 @@ public class BC21ADLib : MonoBehaviour
         adType = type;
 
         // The UI update waits for the fetch; if the fetch fails, the stored ad info for that type
-        // stays null (front/mid/alert) and UpdateUI stops early.
+        // stays null and UpdateUI stops early.
         yield return StartCoroutine(GetADInfo(type));
 
         StartCoroutine(UpdateUI(type));
@@ -343,14 +344,14 @@ public class BC21ADLib : MonoBehaviour
 
                 yield return www;
 
-                // The check on the STATUS header means a response without a 200 status is neither
-                // shown nor cached.
+                // The check on the STATUS header means a response with a status other than 200 is
+                // neither shown nor cached; one without a STATUS header is.
                 if (www.responseHeaders.ContainsKey("STATUS") && !www.responseHeaders["STATUS"].Contains("200"))
                     print("STATUS=" + www.responseHeaders["STATUS"]);
 
                 if (www.error == null && www.texture != null
                     && www.responseHeaders.Count > 0
-                    && www.responseHeaders["STATUS"].Contains("200"))
+                    && (!www.responseHeaders.ContainsKey("STATUS") || www.responseHeaders["STATUS"].Contains("200")))
                 {
                     ri.texture = www.texture;
 
@@ -644,6 +645,9 @@ public class BC21ADLib : MonoBehaviour
 
             case ADType.ingame:
 
+                if (adInfo == null)
+                    yield break;
+
                 yield return StartCoroutine(CachingImg(adInfo[0].imageURL, icon[1].transform.GetChild(0).GetComponent<RawImage>()));
 
                 icon[1].SetActive(true);
@@ -660,6 +664,9 @@ public class BC21ADLib : MonoBehaviour
 
     void UpdateUIEnd()
     {
+        if (adInfo == null)
+            return;
+
         if (domain != Domain._1SEC)
         {
             StartCoroutine(CachingImg(adInfo[0].graphicImageURL, endGraphicImage[(int)orientation]));
@@ -821,7 +828,7 @@ public class BC21ADLib : MonoBehaviour
 
     public void UpdateIconADList(Vector2 v2)
     {
-        if (isLodingList)
+        if (isLodingList || adInfo == null)
             return;
 
         // Paging follows the type of the last list that was loaded: icon lists page when scrolled
@@ -876,6 +883,7 @@ public class BC21ADLib : MonoBehaviour
         Tex2D.Apply();
 
         byte[] bytes = Tex2D.EncodeToPNG();
+        Destroy(Tex2D);
 
         File.WriteAllBytes(cachePath + fileName, bytes);
     }

@@ -120,7 +120,7 @@ public class BecomeAdPlugin : MonoBehaviour
 				keyCauly = string.Empty;
 
 			Debug.Log ("BANNER KEY:" + keyAdmob);
-			Android.Call("initBannerView", keyCauly, keyAdmob);
+			if(Android != null) Android.Call("initBannerView", keyCauly, keyAdmob);
 		}
 
 

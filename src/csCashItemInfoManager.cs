@@ -79,6 +79,7 @@ public class csCashItemInfoManager : MonoBehaviour
 	public BigInteger AddItemCount( string _key, BigInteger _count )
 	{
 		string tmpCount = csPlayerSecure.GetInstance().GetString( _key );
+		tmpCount = tmpCount.Replace( "Cash_", string.Empty );
 		if( tmpCount == string.Empty )
 		{
 			csPlayerSecure.GetInstance().SetString( _key, _count.ToString() );

@@ -68,16 +68,15 @@ public class csGoldBirdController : csEventListener {
 		//Soft Egg
 		int rewardType 		= ( UnityEngine.Random.Range(1, 101) < 5 ? 2 : 1);
 
-		int rewardPoint 	= UnityEngine.Random.Range(1, 6) ;
+		BigInteger rewardPoint 	= UnityEngine.Random.Range(1, 6) ;
 
 		if( rewardType == 1 )
 		{
 			BigInteger mGetPoint	= csCarController.instance.mCarRewardPoint;
 			
-			// The car reward is scaled by 0.8 to 1.4. For example, 10 gives 8 to 14. Going through
-			// float.Parse and an int cast fails or loses precision for very large BigInteger
-			// values.
-			rewardPoint 	= (int)(float.Parse( mGetPoint.ToString() ) * UnityEngine.Random.Range( 0.8f, 1.4f ));
+			// The car reward is scaled by 0.8 to 1.4 in whole percents, in BigInteger so that no
+			// reward overflows. For example, 10 gives 8 to 13.
+			rewardPoint 	= mGetPoint * (int)( UnityEngine.Random.Range( 0.8f, 1.4f ) * 100 ) / 100;
 
 			// Type 1 rewards below 4 are raised to 5. A result of exactly 4 is kept.
 			if( rewardPoint < 4 )

@@ -84,6 +84,7 @@ public class csMissionController : MonoBehaviour
             {
                 mRemainingCount.text = LO.String("LO_KEY_45");
                 mRewordGemButton.gameObject.SetActive(true);
+                mRewordGemButton.interactable = true;
                 mShowAdButton.gameObject.SetActive(false);
                 mExclamationImage.gameObject.SetActive(true);
             }

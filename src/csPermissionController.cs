@@ -35,7 +35,6 @@ public class csPermissionController : MonoBehaviour
             SceneManager.LoadScene("SceneIntro");
 
         Debug.Log("ButtonActionNext2");
-        SceneManager.LoadScene("SceneIntro");
         Debug.Log("ButtonActionNext3");
     }
 }

@@ -200,7 +200,7 @@ public class csRankController : MonoBehaviour
         string data1 = csCharacterController.instance.mCharBasicAttactCount.ToString();
         string data2 = csCharacterController.instance.mCharCarFinishCount.ToString();
 
-        string url = "http://ranking.example/CarCrasher/rank/getList?uniqId=" + uidd + "&data1=" + data1 + "&data2=" + data2 + "&nickName=" + nikcName;
+        string url = "http://ranking.example/CarCrasher/rank/getList?uniqId=" + uidd + "&data1=" + data1 + "&data2=" + data2 + "&nickName=" + Uri.EscapeDataString(nikcName);
         Debug.Log("url : " + url);
         try
         {

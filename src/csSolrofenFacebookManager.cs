@@ -9,7 +9,7 @@ public class csSolrofenFacebookManager : MonoBehaviour {
 	/// </summary>
 	public static csSolrofenFacebookManager GetInstance() {
 		if( _instance == null) {
-			_instance = new csSolrofenFacebookManager();
+			_instance = new GameObject("SolrofenFacebookManager").AddComponent<csSolrofenFacebookManager>();
 		}
 		
 		return _instance;

@@ -134,9 +134,8 @@ public class csTabControllerCloth : csEventListener
     }
 
     /// <summary>
-    /// Returns true if at least one costume is saved as bought, not only when all of them are. The
-    /// comparison ignores case because the saved value may be "True" from bool.ToString or "true"
-    /// from the package setter.
+    /// Returns true only when every costume is saved as bought. The comparison ignores case
+    /// because the saved value may be "True" from bool.ToString or "true" from the package setter.
     /// </summary>
     public bool GetClothItemAllCheck()
     {
@@ -150,7 +149,7 @@ public class csTabControllerCloth : csEventListener
                 num++;
             }
         }
-        return num > 0;
+        return num == this.mProductCnt;
     }
 
     public bool GetClothItemExist(int _clothIndex)

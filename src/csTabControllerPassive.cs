@@ -84,12 +84,12 @@ public class csTabControllerPassive : csEventListener
 				this.mPassiveItemContainer[i].GetComponent<csTabPassiveItem>().mPriceButton.gameObject.SetActive( true ) ;
 				this.mPassiveItemContainer[i].GetComponent<csTabPassiveItem>().mPriceButton2.gameObject.SetActive( false ) ;
 			}
-			// Level 100 disables mPriceButton only; mPriceButton2, used for GoldGem prices, keeps
-			// its affordability state.
+			// Level 100 disables mPriceButton and mPriceButton2, the one used for GoldGem prices.
 			int num = 100 ;
 			if( csCharacterController.instance.mCharacterPassiveLevel[i] == num )
 			{
 				this.mPassiveItemContainer[i].GetComponent<csTabPassiveItem>().mPriceButton.interactable = false ;
+				this.mPassiveItemContainer[i].GetComponent<csTabPassiveItem>().mPriceButton2.interactable = false ;
 			}
 			this.mPassiveItemContainer[i].GetComponent<csTabPassiveItem>().mSkillLevel.text = "Lv." + csCharacterController.instance.mCharacterPassiveLevel[i].ToString() ;
 		}

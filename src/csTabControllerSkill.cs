@@ -88,12 +88,12 @@ public class csTabControllerSkill : csEventListener
                 this.mSkillItemContainer[i].GetComponent<csTabSkillItem>().mPriceButton.gameObject.SetActive(true);
                 this.mSkillItemContainer[i].GetComponent<csTabSkillItem>().mPriceButton2.gameObject.SetActive(false);
             }
-            // At level 100 only mPriceButton is disabled, which leaves the GoldGem button
-            // untouched.
+            // At level 100 both price buttons are disabled, the GoldGem one too.
             int num = 100;
             if (csCharacterController.instance.mCharacterActiveSkillLevel[i] == num)
             {
                 this.mSkillItemContainer[i].GetComponent<csTabSkillItem>().mPriceButton.interactable = false;
+                this.mSkillItemContainer[i].GetComponent<csTabSkillItem>().mPriceButton2.interactable = false;
             }
             this.mSkillItemContainer[i].GetComponent<csTabSkillItem>().mSkillLevel.text = "Lv." + csCharacterController.instance.mCharacterActiveSkillLevel[i].ToString();
         }

@@ -113,12 +113,13 @@ public class csTabControllerStat : csEventListener
                 this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mPriceButton.gameObject.SetActive(true);
                 this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mPriceButton2.gameObject.SetActive(false);
             }
-            // Stats cap at level 500, and as in the other tabs only mPriceButton is disabled at
+            // Stats cap at level 500, and as in the other tabs both price buttons are disabled at
             // the cap.
             int num = 500;
             if (csCharacterController.instance.mCharacterStatsLevel[i] == num)
             {
                 this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mPriceButton.interactable = false;
+                this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mPriceButton2.interactable = false;
             }
             this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mStatLevel.text = "Lv." + csCharacterController.instance.mCharacterStatsLevel[i].ToString();
         }

@@ -27,6 +27,9 @@ public class AdTests : TestBase
 		Assert.False(BecomeAdPlugin.Instance.checkPermission());
 		Program.Run("click ButtonNext");
 		Assert.True(BecomeAdPlugin.Instance.checkPermission());
+		// The request is answered before the title opens, on the next press.
+		Assert.Equal("ScenePermission", Scene);
+		Program.Run("click ButtonNext");
 		Assert.Equal("SceneIntro", Scene);
 	}
 
@@ -92,6 +95,32 @@ public class AdTests : TestBase
 		Assert.Equal(15, GameObject.Find("ADEndPortList").transform.childCount);
 		Program.Run("key Escape");
 		Assert.False(Active("ADEndPort"));
+	}
+
+	[Fact]
+	public void AppListsStayEmptyWhenTheAdServerIsDown()
+	{
+		StartAds(true);
+		TextWriter console = Console.Out;
+		StringWriter log = new StringWriter();
+		GameServer.GameServerHost.Stop();
+		Console.SetOut(log);
+		try
+		{
+			Program.Run("key Escape");
+			EngineLoop.Run(1f);
+			Program.Run("scroll ADEndPortList 0 0");
+			BC21ADLib.ReqADIngameIcon(Vector2.zero);
+			EngineLoop.Run(1f);
+		}
+		finally
+		{
+			Console.SetOut(console);
+			GameServer.GameServerHost.Start();
+		}
+		Assert.True(Active("ADEndPort"));
+		Assert.Equal(0, GameObject.Find("ADEndPortList").transform.childCount);
+		Assert.DoesNotContain("NullReferenceException", log.ToString());
 	}
 
 	[Fact]

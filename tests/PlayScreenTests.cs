@@ -79,14 +79,21 @@ public class PlayScreenTests : TestBase
 		csPlayerSecure.GetInstance().SetString("CharacterStatLevel_1", "500");
 		csPlayerSecure.GetInstance().SetString("CharacterActiveLevel_3", "100");
 		csPlayerSecure.GetInstance().SetString("CharacterPassiveLevel_1", "100");
+		// The gold-and-gem rows stop at the cap too.
+		csPlayerSecure.GetInstance().SetString("CharacterStatLevel_4", "500");
+		csPlayerSecure.GetInstance().SetString("CharacterActiveLevel_4", "100");
+		csPlayerSecure.GetInstance().SetString("CharacterPassiveLevel_4", "100");
 		csCharacterController.instance.InitCharacterStat(0, 1);
 		Assert.False(skill.mPriceButton.interactable);
+		Assert.False(csTabControllerSkill.instance.mSkillItemContainer[3].GetComponent<csTabSkillItem>().mPriceButton2.interactable);
 		Assert.Equal("Lv.100", skill.mSkillLevel.text);
 		Click("TabButtonPassive");
 		Assert.False(csTabControllerPassive.instance.mPassiveItemContainer[0].GetComponent<csTabPassiveItem>().mPriceButton.interactable);
 		Assert.True(csTabControllerPassive.instance.mPassiveItemContainer[1].GetComponent<csTabPassiveItem>().mPriceButton.interactable);
+		Assert.False(csTabControllerPassive.instance.mPassiveItemContainer[3].GetComponent<csTabPassiveItem>().mPriceButton2.interactable);
 		Click("TabButtonStat");
 		Assert.False(attack.mPriceButton.interactable);
+		Assert.False(critical.mPriceButton2.interactable);
 		Assert.Equal("Lv.500", attack.mStatLevel.text);
 	}
 
@@ -132,6 +139,7 @@ public class PlayScreenTests : TestBase
 		Click("ClothItemButton#2");
 		Assert.Equal("0", Gem());
 		Assert.Equal(new[] { 2, 1, 4, 4, 4 }, items.Select(c => c.mClothItemState).ToArray());
+		Assert.False(csTabControllerCloth.instance.GetClothItemAllCheck());
 		Assert.Equal("+10%", csUITopController.instance.mBuffGoldText.text);
 		Click("ClothItemButton#2");
 		Assert.Equal(new[] { 3, 2, 4, 4, 4 }, items.Select(c => c.mClothItemState).ToArray());
@@ -157,6 +165,10 @@ public class PlayScreenTests : TestBase
 		Assert.True(csCharacterController.instance.mCharacterGold + csCharacterController.instance.mCharacterGem > 0);
 		Assert.Equal(2.0f, csGoldBirdController.instance.mBirdAnimator.speed);
 		Assert.Contains(GameObject.All, g => g.activeInHierarchy && g.GetComponent<csRewardLabel>() != null);
+		// A car reward past the int range is scaled whole.
+		csCarController.instance.mCarRewardPoint = BigInteger.Parse("1000000000000");
+		Click("GoldBird");
+		Assert.True(csCharacterController.instance.mCharacterGold >= BigInteger.Parse("800000000000"));
 		EngineLoop.Run(5.0f);
 		Assert.Null(GameObject.Find("GoldBird"));
 	}

@@ -28,6 +28,7 @@ public class ServicesTests : TestBase
 		Assert.Null(cash.SubItemCount("Empty", 5));
 		csPlayerSecure.GetInstance().SetString("K", "Cash_42");
 		Assert.Equal("42", cash.GetItemCount("K").ToString());
+		Assert.Equal("50", cash.AddItemCount("K", 8).ToString());
 		csPlayerSecure.GetInstance().SetString("K", "-7");
 		Assert.Equal("0", cash.GetItemCount("K").ToString());
 		Assert.Equal("0", csPlayerSecure.GetInstance().GetString("K"));
