@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
 
-using Valvivel.JSON;
-
 public class csBecomeInappVerifyDelegater : MonoBehaviour
 {
 	public string mClientBid = "com.example.carcrushglobal"; 

@@ -97,7 +97,7 @@ public class csRankController : MonoBehaviour
 
     void ParseToJson(string _json)
     {
-        Valvivel.JSON.JSONObject root = new Valvivel.JSON.JSONObject(_json);
+        JSONObject root = new JSONObject(_json);
 
         if (root == null)
             return;

@@ -1,4 +1,3 @@
-using Valvivel.JSON;
 using UnityEngine;
 using System;
 using System.Collections;

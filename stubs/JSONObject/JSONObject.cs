@@ -130,12 +130,3 @@ public class JSONObject
 		}
 	}
 }
-
-namespace Valvivel.JSON
-{
-	// The same JSON tree under the namespace the ranking and coupon code name.
-	public class JSONObject : global::JSONObject
-	{
-		public JSONObject(string text) : base(text) { }
-	}
-}
