@@ -98,7 +98,7 @@ public class csTabControllerCloth : csEventListener
     /// </summary>
     public int GetClothItemBuffInfo(int _type)
     {
-        int index = 0;
+        int buffSum = 0;
         if (_type == 1)
         {
             for (int i = 0; i < this.mProductCnt; i++)
@@ -111,7 +111,7 @@ public class csTabControllerCloth : csEventListener
                     {
                         // int.Parse throws if a table value is not an integer, and the sum can
                         // overflow int on large table values.
-                        index += int.Parse(tableDictionary["productBuffInfo"]);
+                        buffSum += int.Parse(tableDictionary["productBuffInfo"]);
                     }
                 }
             }
@@ -122,15 +122,15 @@ public class csTabControllerCloth : csEventListener
             {
                 if (GetClothItemExist(j + 1))
                 {
-                    Dictionary<string, string> tableDictionary2 = csTableManager.GetInstance().GetTableDictionary(csTableManager.TableKey.TableKey_Costume, (j + 1).ToString());
-                    if (tableDictionary2["productBuffType"].Equals("gold"))
+                    Dictionary<string, string> tableDictionary = csTableManager.GetInstance().GetTableDictionary(csTableManager.TableKey.TableKey_Costume, (j + 1).ToString());
+                    if (tableDictionary["productBuffType"].Equals("gold"))
                     {
-                        index += int.Parse(tableDictionary2["productBuffInfo"]);
+                        buffSum += int.Parse(tableDictionary["productBuffInfo"]);
                     }
                 }
             }
         }
-        return index;
+        return buffSum;
     }
 
     /// <summary>
@@ -139,17 +139,17 @@ public class csTabControllerCloth : csEventListener
     /// </summary>
     public bool GetClothItemAllCheck()
     {
-        int num = 0;
+        int boughtCount = 0;
         for (int i = 1; i <= this.mProductCnt; i++)
         {
             string key = "CharacterCostumeBuy_" + i.ToString();
-            string @string = csPlayerSecure.GetInstance().GetString(key);
-            if (@string.Equals("True", StringComparison.OrdinalIgnoreCase))
+            string bought = csPlayerSecure.GetInstance().GetString(key);
+            if (bought.Equals("True", StringComparison.OrdinalIgnoreCase))
             {
-                num++;
+                boughtCount++;
             }
         }
-        return num == this.mProductCnt;
+        return boughtCount == this.mProductCnt;
     }
 
     public bool GetClothItemExist(int _clothIndex)
@@ -291,40 +291,39 @@ public class csTabControllerCloth : csEventListener
     {
         BigInteger mCharacterGem = csCharacterController.instance.mCharacterGem;
         Debug.Log("옷장 UI 리플리쉬 중 보석수 : " + mCharacterGem.ToString());
-        int mCharCosData = csCharacterController.instance.mCharCosData;
-        string text = csPlayerSecure.GetInstance().GetString("CharacterCostume");
+        string wornCosImage = csPlayerSecure.GetInstance().GetString("CharacterCostume");
         // If no costume has been saved yet, the entry whose productCosImage equals this default
         // key is treated as worn.
-        text = ((!text.Equals(string.Empty)) ? text : "0_1_normal");
+        wornCosImage = ((!wornCosImage.Equals(string.Empty)) ? wornCosImage : "0_1_normal");
         // This needs mProductList and mClothGameObjArr filled to the same length, which
         // InitProduct does before calling here.
         for (int i = 0; i < this.mClothGameObjArr.Length; i++)
         {
-            Dictionary<string, string> dictionary = this.mProductList[i];
-            int num = i + 1;
-            int num2 = 0;
-            string text2 = dictionary["productCosImage"];
-            if (text2.Equals(text))
+            Dictionary<string, string> product = this.mProductList[i];
+            int clothIndex = i + 1;
+            int state = 0;
+            string cosImage = product["productCosImage"];
+            if (cosImage.Equals(wornCosImage))
             {
-                num2 = 2;
+                state = 2;
             }
-            else if (this.GetClothItemExist(num))
+            else if (this.GetClothItemExist(clothIndex))
             {
-                num2 = 1;
+                state = 1;
             }
             else
             {
-                int num3 = int.Parse(dictionary["productPrice"]);
-                if (mCharacterGem >= num3)
+                int price = int.Parse(product["productPrice"]);
+                if (mCharacterGem >= price)
                 {
-                    num2 = 3;
+                    state = 3;
                 }
                 else
                 {
-                    num2 = 4;
+                    state = 4;
                 }
             }
-            this.mClothGameObjArr[i].GetComponent<csTabClothItem>().mClothItemState = num2;
+            this.mClothGameObjArr[i].GetComponent<csTabClothItem>().mClothItemState = state;
             this.mClothGameObjArr[i].GetComponent<csTabClothItem>().RefreshState();
         }
         // Buff icons depend on ownership, so they are refreshed after the entry states.
@@ -359,25 +358,25 @@ public class csTabControllerCloth : csEventListener
 
             // Entries are instantiated under the parent in table order, which fixes their position
             // in the list.
-            GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.mClothPrefab, this.mClothParentObject.transform);
-            Dictionary<string, string> dictionary = this.mProductList[j];
-            gameObject.GetComponent<csTabClothItem>().mTextProductTitle.text = LO.String(dictionary["productName"]);
-            gameObject.GetComponent<csTabClothItem>().mTextPriceTitle.text = dictionary["productPrice"];
-            gameObject.GetComponent<csTabClothItem>().mTextBuffTitle.text = LO.String(dictionary["productBuffTitle"]);
-            gameObject.GetComponent<csTabClothItem>().mTextBuffInfo.text = dictionary["productBuffInfo"] + " " + LO.String("LO_KEY_49");
-            gameObject.GetComponent<csTabClothItem>().mIsHit = (dictionary["productHitIs"].Equals("true") ? 1 : 0) != 0;
-            gameObject.GetComponent<csTabClothItem>().mProductImageString = dictionary["productImage"];
-            gameObject.GetComponent<csTabClothItem>().mClothIndex = int.Parse(dictionary["productClothIndex"]);
-            gameObject.GetComponent<csTabClothItem>().mCosImageKey = dictionary["productCosImage"];
-            gameObject.GetComponent<RectTransform>().localScale = new Vector3(1f, 1f, 1f);
+            GameObject clothItem = UnityEngine.Object.Instantiate<GameObject>(this.mClothPrefab, this.mClothParentObject.transform);
+            Dictionary<string, string> product = this.mProductList[j];
+            clothItem.GetComponent<csTabClothItem>().mTextProductTitle.text = LO.String(product["productName"]);
+            clothItem.GetComponent<csTabClothItem>().mTextPriceTitle.text = product["productPrice"];
+            clothItem.GetComponent<csTabClothItem>().mTextBuffTitle.text = LO.String(product["productBuffTitle"]);
+            clothItem.GetComponent<csTabClothItem>().mTextBuffInfo.text = product["productBuffInfo"] + " " + LO.String("LO_KEY_49");
+            clothItem.GetComponent<csTabClothItem>().mIsHit = product["productHitIs"].Equals("true");
+            clothItem.GetComponent<csTabClothItem>().mProductImageString = product["productImage"];
+            clothItem.GetComponent<csTabClothItem>().mClothIndex = int.Parse(product["productClothIndex"]);
+            clothItem.GetComponent<csTabClothItem>().mCosImageKey = product["productCosImage"];
+            clothItem.GetComponent<RectTransform>().localScale = new Vector3(1f, 1f, 1f);
             // The listener plays the click sound, then buys or wears the entry.
-            gameObject.GetComponent<csTabClothItem>().mButton.onClick.AddListener(delegate
+            clothItem.GetComponent<csTabClothItem>().mButton.onClick.AddListener(delegate
             {
                 this.mUIAudioManager.GetComponent<csUIButtonAudioManager>().OnClickButtonPlaySound();
-                gameObject.GetComponent<csTabClothItem>().BtnClickCloth();
+                clothItem.GetComponent<csTabClothItem>().BtnClickCloth();
             });
-            gameObject.SetActive(true);
-            this.mClothGameObjArr[j] = gameObject;
+            clothItem.SetActive(true);
+            this.mClothGameObjArr[j] = clothItem;
         }
 
         // Both steps need every entry to exist first, so they stay after the instantiation loop.

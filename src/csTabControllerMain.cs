@@ -81,8 +81,8 @@ public class csTabControllerMain : csEventListener
         Dictionary<string, string>[] mCharacterStats = csCharacterController.instance.mCharacterStats;
         for (int i = 0; i < this.mTextContainer.Count; i++)
         {
-            Dictionary<string, string> dictionary = mCharacterStats[i];
-            string text = dictionary["statPoint"];
+            Dictionary<string, string> stat = mCharacterStats[i];
+            string text = stat["statPoint"];
             // Stat 1 gets a "+" prefix and a percent sign, stats 2 and 3 get a percent sign only,
             // and the others show the raw value.
             if (i == 1)

@@ -61,36 +61,35 @@ public class csTabControllerSkill : csEventListener
         BigInteger mCharacterGold = csCharacterController.instance.mCharacterGold;
         for (int i = 0; i < this.mSkillItemContainer.Count; i++)
         {
-            Dictionary<string, string> dictionary = csCharacterController.instance.mCharacterActive[i];
-            this.mSkillItemContainer[i].GetComponent<csTabSkillItem>().mSkillName.text = LO.String(dictionary["skillName"]);
-            this.mSkillItemContainer[i].GetComponent<csTabSkillItem>().mSkillAttack.text = "x" + dictionary["skillAtt"] + "%";
-            Dictionary<string, string> dictionary2 = csCharacterController.instance.mCharacterActiveNext[i];
-            string text = dictionary2["sumPriceType"];
-            BigInteger bigInteger = new BigInteger(dictionary2["sumPriceGold"], 10);
-            BigInteger bigInteger2 = new BigInteger(dictionary2["sumPriceGem"], 10);
-            if (text == "GoldGem")
+            Dictionary<string, string> skill = csCharacterController.instance.mCharacterActive[i];
+            this.mSkillItemContainer[i].GetComponent<csTabSkillItem>().mSkillName.text = LO.String(skill["skillName"]);
+            this.mSkillItemContainer[i].GetComponent<csTabSkillItem>().mSkillAttack.text = "x" + skill["skillAtt"] + "%";
+            Dictionary<string, string> skillNext = csCharacterController.instance.mCharacterActiveNext[i];
+            string priceType = skillNext["sumPriceType"];
+            BigInteger priceGold = new BigInteger(skillNext["sumPriceGold"], 10);
+            BigInteger priceGem = new BigInteger(skillNext["sumPriceGem"], 10);
+            if (priceType == "GoldGem")
             {
-                this.mSkillItemContainer[i].GetComponent<csTabSkillItem>().mPriceDoubleTypeGem.text = csStringNumberConverter.ConvertStringToAlphabet(bigInteger2, 2);
-                this.mSkillItemContainer[i].GetComponent<csTabSkillItem>().mPriceDoubleTypeGold.text = csStringNumberConverter.ConvertStringToAlphabet(bigInteger, 2);
-                this.mSkillItemContainer[i].GetComponent<csTabSkillItem>().mPriceButton2.interactable = (mCharacterGold >= bigInteger && mCharacterGem >= bigInteger2);
-                this.mSkillItemContainer[i].GetComponent<csTabSkillItem>().mPriceDoubleTypeInfo.text = LO.String("LO_KEY_50") + " " + dictionary2["skillAtt"] + "%";
+                this.mSkillItemContainer[i].GetComponent<csTabSkillItem>().mPriceDoubleTypeGem.text = csStringNumberConverter.ConvertStringToAlphabet(priceGem, 2);
+                this.mSkillItemContainer[i].GetComponent<csTabSkillItem>().mPriceDoubleTypeGold.text = csStringNumberConverter.ConvertStringToAlphabet(priceGold, 2);
+                this.mSkillItemContainer[i].GetComponent<csTabSkillItem>().mPriceButton2.interactable = (mCharacterGold >= priceGold && mCharacterGem >= priceGem);
+                this.mSkillItemContainer[i].GetComponent<csTabSkillItem>().mPriceDoubleTypeInfo.text = LO.String("LO_KEY_50") + " " + skillNext["skillAtt"] + "%";
                 this.mSkillItemContainer[i].GetComponent<csTabSkillItem>().mPriceButton.gameObject.SetActive(false);
                 this.mSkillItemContainer[i].GetComponent<csTabSkillItem>().mPriceButton2.gameObject.SetActive(true);
             }
             else
             {
-                this.mSkillItemContainer[i].GetComponent<csTabSkillItem>().mPriceTypeImage.sprite = ((text == "Gold") ? this.GetPriceTypeIcon("p0_gold") : this.GetPriceTypeIcon("p0_gem"));
-                this.mSkillItemContainer[i].GetComponent<csTabSkillItem>().mPriceInfo.text = LO.String("LO_KEY_50") + " " + dictionary2["skillAtt"] + "%";
-                this.mSkillItemContainer[i].GetComponent<csTabSkillItem>().mPricePoint.text = csStringNumberConverter.ConvertStringToAlphabet((text == "Gold") ? bigInteger : bigInteger2, 2);
+                this.mSkillItemContainer[i].GetComponent<csTabSkillItem>().mPriceTypeImage.sprite = ((priceType == "Gold") ? this.GetPriceTypeIcon("p0_gold") : this.GetPriceTypeIcon("p0_gem"));
+                this.mSkillItemContainer[i].GetComponent<csTabSkillItem>().mPriceInfo.text = LO.String("LO_KEY_50") + " " + skillNext["skillAtt"] + "%";
+                this.mSkillItemContainer[i].GetComponent<csTabSkillItem>().mPricePoint.text = csStringNumberConverter.ConvertStringToAlphabet((priceType == "Gold") ? priceGold : priceGem, 2);
                 // Requires both the gold and the gem balance to cover their prices; the unused
                 // currency's price needs to be 0 for a single-currency row to pass.
-                this.mSkillItemContainer[i].GetComponent<csTabSkillItem>().mPriceButton.interactable = (mCharacterGold >= bigInteger && mCharacterGem >= bigInteger2);
+                this.mSkillItemContainer[i].GetComponent<csTabSkillItem>().mPriceButton.interactable = (mCharacterGold >= priceGold && mCharacterGem >= priceGem);
                 this.mSkillItemContainer[i].GetComponent<csTabSkillItem>().mPriceButton.gameObject.SetActive(true);
                 this.mSkillItemContainer[i].GetComponent<csTabSkillItem>().mPriceButton2.gameObject.SetActive(false);
             }
             // At level 100 both price buttons are disabled, the GoldGem one too.
-            int num = 100;
-            if (csCharacterController.instance.mCharacterActiveSkillLevel[i] == num)
+            if (csCharacterController.instance.mCharacterActiveSkillLevel[i] == 100)
             {
                 this.mSkillItemContainer[i].GetComponent<csTabSkillItem>().mPriceButton.interactable = false;
                 this.mSkillItemContainer[i].GetComponent<csTabSkillItem>().mPriceButton2.interactable = false;

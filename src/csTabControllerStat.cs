@@ -47,17 +47,17 @@ public class csTabControllerStat : csEventListener
         BigInteger mCharacterGold = csCharacterController.instance.mCharacterGold;
         for (int i = 0; i < this.mStatsitemContainer.Count; i++)
         {
-            Dictionary<string, string> dictionary = csCharacterController.instance.mCharacterStats[i];
-            Dictionary<string, string> dictionary2 = csCharacterController.instance.mCharacterStatsNext[i];
-            string text = dictionary2["sumPriceType"];
-            BigInteger bigInteger = new BigInteger(dictionary2["sumPriceGold"], 10);
-            BigInteger bigInteger2 = new BigInteger(dictionary2["sumPriceGem"], 10);
-            if (text == "GoldGem")
+            Dictionary<string, string> stat = csCharacterController.instance.mCharacterStats[i];
+            Dictionary<string, string> statNext = csCharacterController.instance.mCharacterStatsNext[i];
+            string priceType = statNext["sumPriceType"];
+            BigInteger priceGold = new BigInteger(statNext["sumPriceGold"], 10);
+            BigInteger priceGem = new BigInteger(statNext["sumPriceGem"], 10);
+            if (priceType == "GoldGem")
             {
-                this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mPriceDoubleTypeGem.text = csStringNumberConverter.ConvertStringToAlphabet(bigInteger2, 2);
-                this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mPriceDoubleTypeGold.text = csStringNumberConverter.ConvertStringToAlphabet(bigInteger, 2);
+                this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mPriceDoubleTypeGem.text = csStringNumberConverter.ConvertStringToAlphabet(priceGem, 2);
+                this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mPriceDoubleTypeGold.text = csStringNumberConverter.ConvertStringToAlphabet(priceGold, 2);
                 // Both balances must cover their prices for the two-price button to be enabled.
-                if (mCharacterGold >= bigInteger && mCharacterGem >= bigInteger2)
+                if (mCharacterGold >= priceGold && mCharacterGem >= priceGem)
                 {
                     this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mPriceButton2.interactable = true;
                 }
@@ -67,13 +67,13 @@ public class csTabControllerStat : csEventListener
                 }
                 if (i == 0)
                 {
-                    this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mStatPoint.text = dictionary["statPoint"];
-                    this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mPriceDoubleTypeInfo.text = dictionary2["statPoint"];
+                    this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mStatPoint.text = stat["statPoint"];
+                    this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mPriceDoubleTypeInfo.text = statNext["statPoint"];
                 }
                 else
                 {
-                    this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mStatPoint.text = dictionary["statPoint"] + "%";
-                    this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mPriceDoubleTypeInfo.text = dictionary2["statPoint"] + "%";
+                    this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mStatPoint.text = stat["statPoint"] + "%";
+                    this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mPriceDoubleTypeInfo.text = statNext["statPoint"] + "%";
                 }
                 this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mPriceButton.gameObject.SetActive(false);
                 this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mPriceButton2.gameObject.SetActive(true);
@@ -82,13 +82,13 @@ public class csTabControllerStat : csEventListener
             {
                 // The displayed price and its icon come from statPricePoint and statPriceType,
                 // while affordability below is judged on sumPriceType and the sum prices.
-                this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mPricePoint.text = csStringNumberConverter.ConvertStringToAlphabet(new BigInteger(dictionary2["statPricePoint"], 10), 2);
-                this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mPriceTypeImage.sprite = ((dictionary2["statPriceType"] != "Gold") ? this.GetPriceTypeIcon("p0_gem") : this.GetPriceTypeIcon("p0_gold"));
+                this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mPricePoint.text = csStringNumberConverter.ConvertStringToAlphabet(new BigInteger(statNext["statPricePoint"], 10), 2);
+                this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mPriceTypeImage.sprite = ((statNext["statPriceType"] != "Gold") ? this.GetPriceTypeIcon("p0_gem") : this.GetPriceTypeIcon("p0_gold"));
                 // Only the balance named by sumPriceType is compared, so a single-currency row
                 // ignores the other price here.
-                BigInteger left = (!(dictionary2["sumPriceType"] == "Gold")) ? bigInteger2 : bigInteger;
-                BigInteger right = (!(dictionary2["sumPriceType"] == "Gold")) ? mCharacterGem : mCharacterGold;
-                if (right >= left)
+                BigInteger price = (!(statNext["sumPriceType"] == "Gold")) ? priceGem : priceGold;
+                BigInteger balance = (!(statNext["sumPriceType"] == "Gold")) ? mCharacterGem : mCharacterGold;
+                if (balance >= price)
                 {
                     // Color takes components from 0 to 1, so these values clamp to white; both
                     // branches set the same color.
@@ -102,21 +102,20 @@ public class csTabControllerStat : csEventListener
                 }
                 if (i == 0)
                 {
-                    this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mStatPoint.text = dictionary["statPoint"];
-                    this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mPriceInfo.text = dictionary2["statPoint"];
+                    this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mStatPoint.text = stat["statPoint"];
+                    this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mPriceInfo.text = statNext["statPoint"];
                 }
                 else
                 {
-                    this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mStatPoint.text = dictionary["statPoint"] + "%";
-                    this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mPriceInfo.text = dictionary2["statPoint"] + "%";
+                    this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mStatPoint.text = stat["statPoint"] + "%";
+                    this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mPriceInfo.text = statNext["statPoint"] + "%";
                 }
                 this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mPriceButton.gameObject.SetActive(true);
                 this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mPriceButton2.gameObject.SetActive(false);
             }
             // Stats cap at level 500, and as in the other tabs both price buttons are disabled at
             // the cap.
-            int num = 500;
-            if (csCharacterController.instance.mCharacterStatsLevel[i] == num)
+            if (csCharacterController.instance.mCharacterStatsLevel[i] == 500)
             {
                 this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mPriceButton.interactable = false;
                 this.mStatsitemContainer[i].GetComponent<csTabStatsItem>().mPriceButton2.interactable = false;

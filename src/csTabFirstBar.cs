@@ -45,11 +45,11 @@ public class csTabFirstBar : csEventListener
 
     private void Start()
     {
-		string @string = csPlayerSecure.GetInstance().GetString( "SkillNextLevelPoint" ) ;
-        if (!@string.Equals(string.Empty))
+		string savedPoint = csPlayerSecure.GetInstance().GetString( "SkillNextLevelPoint" ) ;
+        if (!savedPoint.Equals(string.Empty))
         {
             // int.Parse throws if the saved text is not an integer.
-            this.mNextLevelPoint = int.Parse(@string);
+            this.mNextLevelPoint = int.Parse(savedPoint);
         }
         this.mNextLevelText.text = "구매 x " + ((this.mNextLevelPoint != 1) ? 10 : 1).ToString();
     }
@@ -60,7 +60,7 @@ public class csTabFirstBar : csEventListener
 
     public void ClosePopup()
     {
-        this.mToggleController.GetComponent<csInGameBottomToggleController>().DisableToggle();
+        this.mToggleController.DisableToggle();
     }
 
     /// <summary>
