@@ -327,12 +327,12 @@ public class BC21ADLib : MonoBehaviour
     {
         yield return null;
 
-        string[] s = url.Split(new char[] { '/' });
+        string[] urlParts = url.Split(new char[] { '/' });
 
         {
             // The cache key is only the last path segment of the URL, so two images with the same
             // file name on different paths share one cached file.
-            string fileName = s[s.Length - 1];
+            string fileName = urlParts[urlParts.Length - 1];
 
             if (File.Exists(cachePath + fileName))
             {
@@ -474,23 +474,23 @@ public class BC21ADLib : MonoBehaviour
         }
 
         {
-            JSONObject g;
+            JSONObject ad;
 
             switch (type)
             {
                 case ADType.front:
                 case ADType.mid:
-                    g = json["data"][0];
+                    ad = json["data"][0];
                     // A single image is used for both orientations; otherwise the image at the
                     // orientation index is taken (portrait 0, landscape 1).
-                    adInfoFrtMd = new ADInfo(0, type, g["code"].str, g["package"].str, g["urlSchemes"].str, g["img"][g["img"].Count == 1 ? 0 : (int)orientation]["Path"].str, g["url"].str);
+                    adInfoFrtMd = new ADInfo(0, type, ad["code"].str, ad["package"].str, ad["urlSchemes"].str, ad["img"][ad["img"].Count == 1 ? 0 : (int)orientation]["Path"].str, ad["url"].str);
                     
                     break;
 
                 case ADType.alert:
-                    g = json["data"][0];
+                    ad = json["data"][0];
 
-                    adInfoAlert = new ADInfo(0, type, g["code"].str, g["package"].str, g["urlSchemes"].str, g["img"].str, g["url"].str, g["name"].str, g["content"].str);
+                    adInfoAlert = new ADInfo(0, type, ad["code"].str, ad["package"].str, ad["urlSchemes"].str, ad["img"].str, ad["url"].str, ad["name"].str, ad["content"].str);
                     break;
 
                 case ADType.icon:
@@ -501,11 +501,11 @@ public class BC21ADLib : MonoBehaviour
 
                     for (int i = 0; i < json["data"].Count; i++)
                     {
-                        JSONObject g2 = json["data"][i];
+                        JSONObject app = json["data"][i];
 
                         // Each app entry must carry at least two images: index 0 is the icon and
                         // index 1 is the graphic used by the exit pop-up and by 1SEC list items.
-                        adInfo[i] = new ADInfo(i, type, g2["code"].str, g2["package"].str, g2["urlSchemes"].str, g2["img"][0]["Path"].str, g2["url"].str, g2["name"].str, g2["content"].str, g2["img"][1]["Path"].str);
+                        adInfo[i] = new ADInfo(i, type, app["code"].str, app["package"].str, app["urlSchemes"].str, app["img"][0]["Path"].str, app["url"].str, app["name"].str, app["content"].str, app["img"][1]["Path"].str);
                     }
                     break;
             }
@@ -543,34 +543,34 @@ public class BC21ADLib : MonoBehaviour
     /// </summary>
     string GetADCode(ADType type, JSONObject json)
     {
-        string str_ = PlayerPrefs.GetString(type.ToString(), string.Empty);
+        string history = PlayerPrefs.GetString(type.ToString(), string.Empty);
         // An empty stored string splits into one empty entry, and removing it from the list does
         // nothing.
-        string[] iArr = str_.Split('_');
+        string[] shownCodes = history.Split('_');
 
-        List<string> iList = json.list.ConvertAll(obj => obj.str);
+        List<string> codes = json.list.ConvertAll(obj => obj.str);
         // Kept as the fallback for when every code has already been shown; json.list must not be
         // empty here.
-        string fValue = iList[0];
+        string code = codes[0];
 
-        foreach (var item in iArr)
+        foreach (var item in shownCodes)
         {
-            iList.Remove(item);
+            codes.Remove(item);
         }
 
-        if (iList.Count <= 0)
+        if (codes.Count <= 0)
         {
-            str_ = fValue;
+            history = code;
         }
         else
         {
-            fValue = iList[0];
-            str_ = str_ + "_" + fValue;
+            code = codes[0];
+            history = history + "_" + code;
         }
 
-        PlayerPrefs.SetString(type.ToString(), str_);
+        PlayerPrefs.SetString(type.ToString(), history);
 
-        return fValue;
+        return code;
     }
 
     IEnumerator UpdateUI(ADType type)
@@ -749,10 +749,10 @@ public class BC21ADLib : MonoBehaviour
     {
         while (parent.childCount != 0)
         {
-            Transform ts = parent.GetChild(0);
-            ts.SetParent(null);
+            Transform child = parent.GetChild(0);
+            child.SetParent(null);
 
-            Destroy(ts.gameObject);
+            Destroy(child.gameObject);
         }
     }
 
@@ -826,7 +826,7 @@ public class BC21ADLib : MonoBehaviour
         });
     }
 
-    public void UpdateIconADList(Vector2 v2)
+    public void UpdateIconADList(Vector2 scrollPosition)
     {
         if (isLodingList || adInfo == null)
             return;
@@ -837,7 +837,7 @@ public class BC21ADLib : MonoBehaviour
         {
             case ADType.icon:
 
-                if (v2.x >= 1f)
+                if (scrollPosition.x >= 1f)
                 {
                     StartCoroutine(UpdateIconADList(iconParent));
                 }
@@ -845,7 +845,7 @@ public class BC21ADLib : MonoBehaviour
 
             case ADType.end:
 
-                if (v2.y <= 0f)
+                if (scrollPosition.y <= 0f)
                 {
                     if (domain != Domain._1SEC)
                     {
