@@ -39,7 +39,7 @@ public class jCouponQuizManager : MonoBehaviour
 	/// then starts the check for currentAnswer; with true it only stores the id. A network error or
 	/// a code other than "Y" ends here and reports nothing.
 	/// </summary>
-	public IEnumerator regVerification(bool couponId)
+	public IEnumerator regVerification(bool registerOnly)
 	{
 		WWWForm form = new WWWForm();
 		form.AddField("packageNm", packageName);
@@ -50,7 +50,7 @@ public class jCouponQuizManager : MonoBehaviour
 		if(www.error != null)
 			yield break;
 		
-		// The reply is unescaped before JSON parsing, as every reply is in PurchaseVerification.
+		// The reply is unescaped before JSON parsing, as every reply is in RequestCoupon.
 		string result = System.Text.RegularExpressions.Regex.Unescape(www.text);
 		JSONObject json = new JSONObject(result);
         
@@ -67,14 +67,14 @@ public class jCouponQuizManager : MonoBehaviour
 			
 			Debug.Log(userId);
 			
-			if(couponId)
+			if(registerOnly)
 			{
 				PlayerPrefs.SetString("coupon_user_id", userId);
 			}
 			else
 			{
 				PlayerPrefs.SetString("coupon_user_id", userId);
-				StartCoroutine(PurchaseVerification(ServerURL_Cert, currentAnswer, PurchaseCallback));
+				StartCoroutine(RequestCoupon(ServerURL_Cert, currentAnswer, CertCallback));
 			}
 		}
 	}
@@ -112,7 +112,7 @@ public class jCouponQuizManager : MonoBehaviour
         // starts the check itself.
         if (PlayerPrefs.GetString("coupon_user_id", string.Empty).Length != 0)
         {
-            StartCoroutine(PurchaseVerification(ServerURL_Cert, currentAnswer, this.PurchaseCallback));
+            StartCoroutine(RequestCoupon(ServerURL_Cert, currentAnswer, this.CertCallback));
         }
         else
         {
@@ -135,7 +135,7 @@ public class jCouponQuizManager : MonoBehaviour
     /// callback runs only when there is no network error. On an error nothing is called and the
     /// intro screen gets no result.
     /// </summary>
-    public IEnumerator PurchaseVerification(string url, string answer, CouponCallBack callback, bool isUsed = false)
+    public IEnumerator RequestCoupon(string url, string answer, CouponCallBack callback, bool isUsed = false)
 	{
 		WWWForm form = new WWWForm();
 		string userId = PlayerPrefs.GetString("coupon_user_id", string.Empty);
@@ -165,7 +165,7 @@ public class jCouponQuizManager : MonoBehaviour
 	/// Both NUC and CTBU lead to the use step with certFlag set. Any other code ends the chain
 	/// without telling the intro screen.
 	/// </summary>
-	void PurchaseCallback(string packet)
+	void CertCallback(string packet)
 	{
         JSONObject jsonResult = new JSONObject(packet);
         
@@ -181,11 +181,11 @@ public class jCouponQuizManager : MonoBehaviour
 		
 		if (code.Equals("NUC")) // 성공
 		{
-            StartCoroutine(PurchaseVerification(ServerURL_Check, currentAnswer, CheckCallback, true));
+            StartCoroutine(RequestCoupon(ServerURL_Check, currentAnswer, CheckCallback, true));
         }
 		else if(code.Equals("CTBU")) // 사용된 쿠폰
         {
-			StartCoroutine(PurchaseVerification(ServerURL_Check, currentAnswer, CheckCallback, true));
+			StartCoroutine(RequestCoupon(ServerURL_Check, currentAnswer, CheckCallback, true));
         }
  	}
 
@@ -205,7 +205,7 @@ public class jCouponQuizManager : MonoBehaviour
 		string code = jsonResult.GetField("code").str;
 		if(code.Equals("Y")) // 성공
 		{
-            StartCoroutine(PurchaseVerification(ServerURL_Confirm, currentAnswer, ConfirmCallback));
+            StartCoroutine(RequestCoupon(ServerURL_Confirm, currentAnswer, ConfirmCallback));
             // 컨팜콜백
 		}
 	}
