@@ -57,11 +57,11 @@ public class csCashItemInfoManager : MonoBehaviour
 
 		// A negative stored balance is clamped to zero and written back, so later reads also see
 		// 0.
-		if( tmpReturnCount < (BigInteger)0)
+		if( tmpReturnCount < 0)
 		{
-			tmpReturnCount = (BigInteger) 0;
+			tmpReturnCount = 0;
 
-			SetItemCount( _key, (BigInteger) 0 );
+			SetItemCount( _key, 0 );
 		}
 
 		return tmpReturnCount;
@@ -90,9 +90,9 @@ public class csCashItemInfoManager : MonoBehaviour
 		BigInteger tmpReturnCount = new BigInteger( tmpCount , 10);
 
 		tmpReturnCount = tmpReturnCount + _count;
-		if(tmpReturnCount < (BigInteger) 0)
+		if(tmpReturnCount < 0)
 		{
-			tmpReturnCount = (BigInteger) 0;
+			tmpReturnCount = 0;
 		}
 
 		csPlayerSecure.GetInstance().SetString( _key, tmpReturnCount.ToString() );
@@ -116,9 +116,9 @@ public class csCashItemInfoManager : MonoBehaviour
 		BigInteger tmpReturnCount = new BigInteger( tmpCount , 10);
 		tmpReturnCount = tmpReturnCount - _count;
 		
-		if(tmpReturnCount < (BigInteger) 0)
+		if(tmpReturnCount < 0)
 		{
-			tmpReturnCount = (BigInteger) 0;
+			tmpReturnCount = 0;
 		}
 		csPlayerSecure.GetInstance().SetString( _key, tmpReturnCount.ToString() );
 
@@ -209,7 +209,7 @@ public class csCashItemInfoManager : MonoBehaviour
 		else 
 		{
 			// Unknown currency types read as zero without touching storage.
-			return (BigInteger) 0;
+			return 0;
 		}
 		
 		BigInteger tmpCash = GetItemCount (tmpKey);

@@ -14,14 +14,14 @@ public class csEventController : MonoBehaviour {
 
 	private void Event01StartEvent()
 	{
-		string _mmTheHasEventPointGiven = csPlayerSecure.GetInstance().GetString("Event01StartEventIs");
+		string _mmEventGivenValue = csPlayerSecure.GetInstance().GetString("Event01StartEventIs");
 		
 		// Any stored value counts as already granted; only an empty string, which is what this
 		// check treats as "never set", shows the popup again.
-		bool _isNowTheHasInitBenefitEvent = 
-			( ( _mmTheHasEventPointGiven == string.Empty ) ? false : true );
+		bool _isEventGiven = 
+			( ( _mmEventGivenValue == string.Empty ) ? false : true );
 
-		if( _isNowTheHasInitBenefitEvent == false )
+		if( _isEventGiven == false )
 		{
 			csPopupController.instance.ShowEvent01Popup();
 		}
@@ -34,7 +34,7 @@ public class csEventController : MonoBehaviour {
 	public void Event01StarEventDone()
 	{
 		csPlayerSecure.GetInstance().SetString("Event01StartEventIs", "true");
-		csCharacterController.instance.SetPoint(2, BigInteger.Parse( 30.ToString() ));
+		csCharacterController.instance.SetPoint(2, 30);
 	}
 	
 }

@@ -85,8 +85,8 @@ public class csGoldBirdController : csEventListener {
 			}
 		}
 
-		csCharacterController.instance.TryShowRewardLabelPoint( BigInteger.Parse( rewardPoint.ToString() ), rewardType);
-		csCharacterController.instance.SetPoint( rewardType, BigInteger.Parse( rewardPoint.ToString() ));
+		csCharacterController.instance.TryShowRewardLabelPoint( rewardPoint, rewardType);
+		csCharacterController.instance.SetPoint( rewardType, rewardPoint);
 	}
 
 	//Bird 보여준다.

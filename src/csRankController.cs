@@ -111,18 +111,18 @@ public class csRankController : MonoBehaviour
         Debug.Log(userRank1);
         Debug.Log(userRank2);
 
-        List<Dictionary<string, string>> customerInfoData1 = FastJson.Deserialize<List<Dictionary<string, string>>>(rankDataString1);
-        List<Dictionary<string, string>> customerInfoData2 = FastJson.Deserialize<List<Dictionary<string, string>>>(rankDataString2);
+        List<Dictionary<string, string>> rankList1 = FastJson.Deserialize<List<Dictionary<string, string>>>(rankDataString1);
+        List<Dictionary<string, string>> rankList2 = FastJson.Deserialize<List<Dictionary<string, string>>>(rankDataString2);
 
-        for (int i = 0; i < customerInfoData1.Count; i++)
+        for (int i = 0; i < rankList1.Count; i++)
         {
             var rankItem = Instantiate(mPrfreItem, mScrollContents1.transform);
 
-            rankItem.gameObject.GetComponent<csRankItem>().mTextNick.text = DecodeEncodedNonAsciiCharacters(customerInfoData1[i]["NICK"]);
-            rankItem.gameObject.GetComponent<csRankItem>().mTextPoint.text = csStringNumberConverter.ConvertStringToAlphabet(new BigInteger(customerInfoData1[i]["DATA_1"], 10), 2);
-            rankItem.gameObject.GetComponent<csRankItem>().mTextRank.text = customerInfoData1[i]["RANK"];
+            rankItem.gameObject.GetComponent<csRankItem>().mTextNick.text = DecodeEncodedNonAsciiCharacters(rankList1[i]["NICK"]);
+            rankItem.gameObject.GetComponent<csRankItem>().mTextPoint.text = csStringNumberConverter.ConvertStringToAlphabet(new BigInteger(rankList1[i]["DATA_1"], 10), 2);
+            rankItem.gameObject.GetComponent<csRankItem>().mTextRank.text = rankList1[i]["RANK"];
 
-            if (userRank1 == customerInfoData1[i]["RANK"].ToString())
+            if (userRank1 == rankList1[i]["RANK"])
             {
                 rankItem.gameObject.GetComponent<csRankItem>().misMyRank = true;
             }
@@ -133,16 +133,16 @@ public class csRankController : MonoBehaviour
             mRankItemList1.Add(rankItem);
         }
 
-        for (int i = 0; i < customerInfoData2.Count; i++)
+        for (int i = 0; i < rankList2.Count; i++)
         {
             var rankItem = Instantiate(mPrfreItem, mScrollContents2.transform);
 
-            rankItem.gameObject.GetComponent<csRankItem>().mTextNick.text = DecodeEncodedNonAsciiCharacters(customerInfoData2[i]["NICK"]);
-            rankItem.gameObject.GetComponent<csRankItem>().mTextPoint.text = csStringNumberConverter.ConvertStringToAlphabet(new BigInteger(customerInfoData2[i]["DATA_2"], 10), 2);
-            rankItem.gameObject.GetComponent<csRankItem>().mTextRank.text = customerInfoData2[i]["RANK"];
+            rankItem.gameObject.GetComponent<csRankItem>().mTextNick.text = DecodeEncodedNonAsciiCharacters(rankList2[i]["NICK"]);
+            rankItem.gameObject.GetComponent<csRankItem>().mTextPoint.text = csStringNumberConverter.ConvertStringToAlphabet(new BigInteger(rankList2[i]["DATA_2"], 10), 2);
+            rankItem.gameObject.GetComponent<csRankItem>().mTextRank.text = rankList2[i]["RANK"];
 
-            Debug.Log(customerInfoData2[i]["RANK"].ToString());
-            if (userRank2 == customerInfoData2[i]["RANK"].ToString())
+            Debug.Log(rankList2[i]["RANK"]);
+            if (userRank2 == rankList2[i]["RANK"])
             {
                 rankItem.gameObject.GetComponent<csRankItem>().misMyRank = true;
             }

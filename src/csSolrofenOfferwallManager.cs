@@ -107,7 +107,6 @@ public class csSolrofenOfferwallManager : MonoBehaviour {
 			csPlayerSecure.GetInstance().SetString( "MissionCount_" + localizedDay, "" + (dayCountInt + 1));
 		}
 
-		string offerwallDay = csPlayerSecure.GetInstance().GetString( "CURRENT_DAY_STRING");
 		if( _type == RewardOfferwallType.RewardOfferwallType_TNK) {
 			csPlayerSecure.GetInstance().SetString( "Offerwall_reported_TNK", "Y");
 		} else if( _type == RewardOfferwallType.RewardOfferwallType_Popcon) {
